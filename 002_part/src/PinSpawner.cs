@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Places one copy of pinRoot at this object's origin, then removes this component so it runs only
+/// once.
+/// </summary>
+public class PinSpawner : MonoBehaviour
+{
+    public GameObject pinRoot;
+
+    private void Awake()
+    {
+        GameObject temp = Instantiate(pinRoot);
+        temp.transform.parent = transform;
+        temp.transform.localPosition = Vector3.zero;
+        Object.Destroy(this);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; any lookup by type still finds it.
+/// </summary>
+public class ReloadPachinko : MonoBehaviour
+{
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Both Unity callbacks are empty, so this component does nothing while attached.
+/// </summary>
+public class Trace : MonoBehaviour {
+	// Start is called before the first frame update
+	void Start() {
+		
+	}
+
+	// Update is called once per frame
+	void Update() {
+		
+	}
+}
