@@ -32,7 +32,7 @@ public class GameModeLogoChange : MonoBehaviour {
         this.jump.SetActive(true);
         this.party.SetActive(false);
 
-        if (GameRoundsManager.scoreMode != GameRoundsManager.score_modes.JUMP_URSELF)
+        if (GameRoundsManager.scoreMode != GameRoundsManager.ScoreType.highscoreRun)
         {
 
             this.jump.SetActive(false);

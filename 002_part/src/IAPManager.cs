@@ -104,7 +104,7 @@ public class IAPManager : MonoBehaviour {
         if (result.isSuccess)
         {
             IAPRemoveAds.RemoveAds();
-            CoinBank.Instance.CoinchinkoDropPurchaseRestoreComplete();
+            CoinBank.Instance.CoinchinkoDropPurchaseRestoreComplete(true);
         }
     }
     void RestoreSet(UM_PurchaseResult result)

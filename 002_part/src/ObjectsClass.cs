@@ -93,7 +93,7 @@ public class ObjectsClass : MonoBehaviour
 
 	public virtual void InitPooling()
 	{	
-		if(myPropType == PoolHelper.Prop.COIN)
+		if(myPropType == PoolHelper.Prop.coin)
 		{
 			isCoin = true;
 		}

@@ -14,7 +14,7 @@ public class PickLongShort : MonoBehaviour {
     {
         // Long cars show only in slow mode from the slow minimum wave on; every other case shows
         // short cars.
-        if (Control.wave < GameSettings.SPAWNER_SLOWMINWAVE || spawnMode != Spawner.SpawnMode.SLOW)
+        if (Control.wave < GameSettings.SPAWNER_SLOWMINWAVE || spawnMode != Spawner.SpawnMode.slow)
         {
             longCars.SetActive(false);
             shortCars.SetActive(true);

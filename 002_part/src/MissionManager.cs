@@ -1,0 +1,310 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Keeps the mission slots, one per row under layoutHolder. Slots past maxUnlockedMissions hold
+/// Mission_Locked; the others are filled first with the fixed missions in order, then drawn from
+/// the pool. Once missionsPerDay missions are done in a day, a freed slot shows Mission_Timer
+/// until the next day.
+/// </summary>
+public class MissionManager : MonoBehaviour
+{
+	public GameObject layoutHolder;
+	public List<MissionBase> missionList;
+	public int maxUnlockedMissions;
+	public int missionSlots = 4;
+	public int missionsPerDay = 6;
+
+	public List<string> fixedMissions = new List<string> {
+		"Mission_FIXED1_JumpWaves", "Mission_FIXED2_JumpWaves", "Mission_FIXED3_CatchCoins",
+		"Mission_FIXED3_NewCharacter", "Mission_FIXED4_SurviveWaveMultijumpers" };
+
+	public List<string> missionPool = new List<string> {
+		"Mission_JumpWaves", "Mission_JumpWaves_oneRun", "Mission_CatchRegularProps",
+		"Mission_CatchRegularProps_oneRun", "Mission_CatchSpecialProps", "Mission_CatchSpecialProps_oneRun",
+		"Mission_CatchPassengers_SpecialClass", "Mission_SkillActions", "Mission_SkillActions_oneRun",
+		"Mission_UnlockUniqueCharacters" };
+
+	private List<MissionBase.MissionPanel> panels;
+	private bool initialised = false;
+
+	private const string fixedIndexKey = "missions.fixedIndex";
+	private const string dayKey = "missions.day";
+	private const string completedTodayKey = "missions.completedToday";
+	private const string snowKey = "missions.snowCompleted";
+
+	private static MissionManager _instance;
+	public static MissionManager Instance {
+		get {
+			if (_instance == null) {
+				_instance = FindObjectOfType(typeof(MissionManager)) as MissionManager;
+			}
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// Missions completed while the weather was snowy, over all time.
+	/// </summary>
+	public int SnowMissionsCompleted {
+		get { return PlayerPrefs.GetInt(snowKey, 0); }
+	}
+
+	void Start()
+	{
+		Init();
+	}
+
+	void Update()
+	{
+		if (!initialised)
+			return;
+		for (int i = 0; i < missionList.Count; i++) {
+			missionList[i].Update();
+		}
+	}
+
+	void Init()
+	{
+		if (initialised)
+			return;
+		initialised = true;
+
+		panels = new List<MissionBase.MissionPanel>();
+		for (int i = 0; i < missionSlots; i++) {
+			panels.Add(layoutHolder.transform.GetChild(i).GetComponent<MissionBase.MissionPanel>());
+		}
+
+		RefreshUnlockedMissions();
+		CheckDay();
+
+		missionList = new List<MissionBase>();
+		for (int i = 0; i < missionSlots; i++) {
+			missionList.Add(null);
+			string type = PlayerPrefs.GetString(SlotKey(i), string.Empty);
+			if (i >= maxUnlockedMissions)
+				SetMission(i, "Mission_Locked", true);
+			else if (type == string.Empty || type == "Mission_Locked" || (type == "Mission_Timer" && !DayLimitReached()))
+				NewMission(i);
+			else
+				SetMission(i, type, type == "Mission_Timer");
+		}
+		SaveMissions();
+	}
+
+	string SlotKey(int slot)
+	{
+		return "missions.slot" + slot + ".type";
+	}
+
+	void RefreshUnlockedMissions()
+	{
+		maxUnlockedMissions = 0;
+		for (int i = 1; i <= missionSlots; i++) {
+			if (XPLevelManager.Instance.FeatureUnlocked("missions" + i))
+				maxUnlockedMissions = i;
+		}
+	}
+
+	/// <summary>
+	/// A new calendar day resets the count of missions done today.
+	/// </summary>
+	void CheckDay()
+	{
+		DateTime now = Epoch.DateTimeNow();
+		int today = now.Year * 10000 + now.Month * 100 + now.Day;
+		if (PlayerPrefs.GetInt(dayKey, 0) != today) {
+			PlayerPrefs.SetInt(dayKey, today);
+			PlayerPrefs.SetInt(completedTodayKey, 0);
+		}
+	}
+
+	bool DayLimitReached()
+	{
+		return PlayerPrefs.GetInt(completedTodayKey, 0) >= missionsPerDay;
+	}
+
+	/// <summary>
+	/// Puts a fresh mission into the slot: the next fixed mission, else a draw from the pool.
+	/// </summary>
+	void NewMission(int slot)
+	{
+		CheckDay();
+		string type;
+		int fixedIndex = PlayerPrefs.GetInt(fixedIndexKey, 0);
+		if (DayLimitReached()) {
+			type = "Mission_Timer";
+		} else if (fixedIndex < fixedMissions.Count) {
+			type = fixedMissions[fixedIndex];
+			PlayerPrefs.SetInt(fixedIndexKey, fixedIndex + 1);
+		} else {
+			type = DrawFromPool(slot);
+		}
+		SetMission(slot, type, true);
+	}
+
+	/// <summary>
+	/// Candidates are pool missions whose conditions hold and whose class fills fewer other slots
+	/// than its saturationFactor. With no candidate the slot waits for the next day.
+	/// </summary>
+	string DrawFromPool(int slot)
+	{
+		List<string> candidates = new List<string>();
+		foreach (string type in missionPool) {
+			MissionBase m = Activator.CreateInstance(Type.GetType(type)) as MissionBase;
+			m.MissionPoolSettings();
+			if (!m.Conditions())
+				continue;
+			int inUse = 0;
+			for (int i = 0; i < missionList.Count; i++) {
+				if (i != slot && missionList[i] != null && missionList[i].GetType().Name == type)
+					inUse++;
+			}
+			if (inUse < m.saturationFactor)
+				candidates.Add(type);
+		}
+		if (candidates.Count == 0)
+			return "Mission_Timer";
+		return candidates[UnityEngine.Random.Range(0, candidates.Count)];
+	}
+
+	void SetMission(int slot, string type, bool fresh)
+	{
+		MissionBase m = Activator.CreateInstance(Type.GetType(type)) as MissionBase;
+		m.saveSlotID = slot;
+		m.lockedOrder = slot;
+		m.panel = panels[slot];
+		missionList[slot] = m;
+		PlayerPrefs.SetString(SlotKey(slot), type);
+
+		m.MissionPoolSettings();
+		m.MissionSettings();
+		m.StartMission();
+		if (fresh) {
+			m.SetUpMission();
+			m.MissionSave();
+		} else {
+			m.LoadMission();
+		}
+	}
+
+	/// <summary>
+	/// Called when a run scene starts: one-run missions count from here.
+	/// </summary>
+	public void RoundRefresh()
+	{
+		Init();
+		foreach (MissionBase m in missionList) {
+			m.RoundRefresh();
+		}
+	}
+
+	/// <summary>
+	/// Opens slots whose level is reached and ends timers once a new day began.
+	/// </summary>
+	public void GameReady()
+	{
+		Init();
+		RefreshUnlockedMissions();
+		CheckDay();
+		for (int i = 0; i < missionList.Count; i++) {
+			if (i < maxUnlockedMissions && missionList[i] is Mission_Locked)
+				NewMission(i);
+			else if (missionList[i] is Mission_Timer && !DayLimitReached())
+				NewMission(i);
+		}
+		SaveMissions();
+	}
+
+	/// <summary>
+	/// Completed missions whose XP was paid make room for new ones.
+	/// </summary>
+	public void ClearRewardedMissions()
+	{
+		Init();
+		for (int i = 0; i < missionList.Count; i++) {
+			if (missionList[i].isComplete && missionList[i].rewarded)
+				NewMission(i);
+		}
+		SaveMissions();
+	}
+
+	public void SaveMissions()
+	{
+		Init();
+		for (int i = 0; i < missionList.Count; i++) {
+			PlayerPrefs.SetString(SlotKey(i), missionList[i].GetType().Name);
+			missionList[i].MissionSave();
+		}
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>
+	/// Orders the rows: completed first, then by the share still to go, timer and locked last.
+	/// </summary>
+	public void SortMissions()
+	{
+		Init();
+		List<MissionBase> sorted = missionList.OrderBy(m => m.CompletionStatus()).ToList();
+		for (int i = 0; i < sorted.Count; i++) {
+			sorted[i].panel.transform.SetSiblingIndex(i);
+		}
+	}
+
+	public bool CheckForCompletedMissions()
+	{
+		Init();
+		foreach (MissionBase m in missionList) {
+			if (m.isComplete)
+				return true;
+		}
+		return false;
+	}
+
+	public void SkipMission(int slot)
+	{
+		Init();
+		NewMission(slot);
+		SaveMissions();
+		SortMissions();
+	}
+
+	public void ShowMissions()
+	{
+		Init();
+		foreach (MissionBase.MissionPanel p in panels) {
+			p.gameObject.SetActive(true);
+		}
+		SortMissions();
+	}
+
+	public void MissionCompleted(MissionBase m)
+	{
+		CheckDay();
+		PlayerPrefs.SetInt(completedTodayKey, PlayerPrefs.GetInt(completedTodayKey, 0) + 1);
+		if (EnvironmentManager.Instance.currentEnvironment == EnvironmentManager.Type.snowy)
+			PlayerPrefs.SetInt(snowKey, SnowMissionsCompleted + 1);
+	}
+
+	/// <summary>
+	/// Checks the missions once more, pays the XP of every completed mission not paid yet and
+	/// returns the sum.
+	/// </summary>
+	public int RewardMissions()
+	{
+		Init();
+		int xp = 0;
+		for (int i = 0; i < missionList.Count; i++) {
+			missionList[i].Update();
+			MissionBase m = missionList[i];
+			if (m.isComplete && !m.rewarded) {
+				m.rewarded = true;
+				xp += m.missionXP;
+			}
+		}
+		SaveMissions();
+		return xp;
+	}
+}

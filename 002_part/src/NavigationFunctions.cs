@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Leaves a run: home reloads the game scene onto its start screen, restart reloads it straight
+/// into a new run.
+/// </summary>
+public class NavigationFunctions : MonoBehaviour
+{
+	private static NavigationFunctions _instance;
+	public static NavigationFunctions Instance
+	{
+		get
+		{
+			if(_instance == null)
+			{
+				_instance = FindObjectOfType(typeof(NavigationFunctions)) as NavigationFunctions;
+			}
+			return _instance;
+		}
+	}
+
+	/// <summary>
+	/// The fader covers the screen until ScenesManager.GameReady of the new scene lifts it.
+	/// </summary>
+	public void ReloadGame()
+	{
+		TransitionManager.Instance.SetFaderHard();
+		SceneManager.LoadScene(Persistence.gameScene);
+	}
+
+	/// <summary>
+	/// Control.StartSetup starts the run at once after the reload.
+	/// </summary>
+	public void ResultRestart()
+	{
+		GameRoundsManager.INSTANTRESTART = true;
+		ReloadGame();
+	}
+
+	/// <summary>
+	/// Shows the gameplay HUD and tells its labels (GUIHighscore, ...) that a run begins.
+	/// </summary>
+	public void GameStart()
+	{
+		// Control switches to gameplay only after this, so the HUD is set to it here, before the
+		// message reaches the labels inside the gameplay group.
+		GUIGame.Instance.SetGameGuiGroups(Control.State.gameplay);
+		GUIGame.Instance.gameObject.BroadcastMessage("GameStart", SendMessageOptions.DontRequireReceiver);
+	}
+}

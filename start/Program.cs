@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Start
+{
+	/// <summary>
+	/// The host: what Unity does for this game. It registers the scene builders, loads "Progress" and runs
+	/// frames, reading typed commands from standard input, one a line (see Help).
+	/// </summary>
+	public static class Program
+	{
+		const string Help = @"commands:
+  frames N                 run N frames of 1/60 s
+  key NAME                 press a key (KeyCode name) for one frame, then run it
+  button NAME              press a named input button for one frame, then run it
+  tap X Y                  touch the screen at X,Y for one frame
+  click X Y                mouse click at X,Y
+  press COMPONENT METHOD [ARG]
+                           call a public method of the scene's component, as a UI button's onClick does
+  state                    print the state of the game
+  quit                     save and end";
+
+		public static int Main(string[] args)
+		{
+			Application.persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA") ?? Path.Combine(Directory.GetCurrentDirectory(), ".gamedata");
+			GameScenes.Register();
+			EngineHost.LoadScene("Progress");
+			bool any = false;
+			string line;
+			while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+				any = true;
+				if (line.Trim() == "quit") break;
+				try { Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
+				catch (Exception e) { Console.WriteLine("? " + e.Message); }
+			}
+			if (!any)
+			{
+				EngineHost.Frames(300);
+				PrintState();
+			}
+			EngineHost.Quit();
+			return 0;
+		}
+
+		public static void Run(string[] cmd)
+		{
+			switch (cmd[0])
+			{
+				case "frames": EngineHost.Frames(int.Parse(cmd[1])); break;
+				case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(cmd[1], true)); EngineHost.Frames(1); break;
+				case "button": EngineHost.PressButton(cmd[1]); EngineHost.Frames(1); break;
+				case "tap": EngineHost.Tap(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2]))); EngineHost.Frames(2); break;
+				case "click":
+					EngineHost.SetMouse(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2])), true);
+					EngineHost.Frames(1);
+					EngineHost.SetMouse(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2])), false);
+					EngineHost.Frames(1);
+					break;
+				case "press": Press(cmd[1], cmd[2], cmd.Length > 3 ? cmd[3] : null); break;
+				case "state": PrintState(); break;
+				default: Console.WriteLine(Help); break;
+			}
+		}
+
+		/// <summary>Calls a public method on the scene's (active) component of that class, as a button's onClick does.</summary>
+		public static object Press(string component, string method, string arg = null)
+		{
+			Type type = typeof(Persistence).Assembly.GetType(component) ?? throw new ArgumentException("no class " + component);
+			UnityEngine.Object target = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + component + " in the scene");
+			MethodInfo m = type.GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
+				?? throw new ArgumentException("no public " + component + "." + method);
+			object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) };
+			object result = m.Invoke(target, args);
+			EngineHost.Frames(1);
+			return result;
+		}
+
+		public static void PrintState()
+		{
+			Console.WriteLine("scene: " + EngineHost.ActiveScene);
+			foreach (string s in GameScenes.State()) Console.WriteLine(s);
+		}
+	}
+}
