@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class InGameShotCam : MonoBehaviour {
 
-	public Transform focus;
+	private Transform focus;
 	public Vector3 offset = new Vector3(8f, 3f, 0f);
 	public float followSpeed = 4f;
 

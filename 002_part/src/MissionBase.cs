@@ -31,7 +31,7 @@ public class MissionBase
 	public int lockedOrder;
 
 	// pool settings: unlocked slots needed, slots needed when the mission's own condition fails,
-	// and how many missions of this class may fill the slots at once
+	// and the weight of the mission in the pool
 	public int minMissions = 1;
 	public int minMissionsIfLocked = 4;
 	public int saturationFactor = 1;
@@ -87,22 +87,30 @@ public class MissionBase
 		return propAmount;
 	}
 
+	/// <summary>
+	/// Hands the row's skip button this mission; the first check draws the row.
+	/// </summary>
 	public virtual void StartMission()
 	{
 		panel.skipButton.root = this;
+		initCheck = true;
 	}
 
+	/// <summary>
+	/// A new mission counts from the value it finds now.
+	/// </summary>
 	public virtual void SetUpMission()
 	{
 		missionStartValue = GetLocalValue();
 		current = 0;
 		isComplete = false;
 		rewarded = false;
-		initCheck = true;
-		ParseMissionText();
-		SetMissionText();
+		RenderGauge();
 	}
 
+	/// <summary>
+	/// A new run: one-run missions count again from here.
+	/// </summary>
 	public virtual void RoundRefresh()
 	{
 		if (oneRunMission && !isComplete)
@@ -113,6 +121,9 @@ public class MissionBase
 		}
 	}
 
+	/// <summary>
+	/// Ticked by MissionManager every frame, whether the row is visible or not.
+	/// </summary>
 	public virtual void Update()
 	{
 		CheckCollected();
@@ -139,8 +150,7 @@ public class MissionBase
 	{
 		isComplete = true;
 		RenderGauge();
-		panel.skipButton.gameObject.SetActive(false);
-		MissionManager.Instance.MissionCompleted(this);
+		MissionManager.Instance.MissionCompleted();
 		MissionSave();
 		if (GUIMission_XP_Menu.Instance != null)
 			GUIMission_XP_Menu.Instance.VisualSortMission();
@@ -157,38 +167,39 @@ public class MissionBase
 		return 100 - Mathf.FloorToInt(100f * Mathf.Clamp01((float)current / GetTarget()));
 	}
 
+	/// <summary>
+	/// Draws the mission's row: text, XP, gauge, progress and the skip button.
+	/// </summary>
 	public void RenderGauge()
 	{
-		float part = Mathf.Clamp01((float)current / GetTarget());
-		panel.gaugeBar.localScale = new Vector3(part, 1f, 1f);
-		panel.progressText.text = Mathf.Min(current, GetTarget()) + "/" + GetTarget();
-		panel.completePanel.SetActive(isComplete);
-	}
-
-	public void SetMissionText()
-	{
+		ParseMissionText();
 		panel.missionText.text = missionText;
 		panel.xpText.text = missionXP + " " + TranslationManager.GetUITranslation("generic_xp");
 		panel.gauge.SetActive(true);
 		panel.lockedPanel.SetActive(false);
 		panel.timerPanel.SetActive(false);
 		panel.skipButton.gameObject.SetActive(!noSkipButton && !isComplete);
-		RenderGauge();
+		panel.completePanel.SetActive(isComplete);
+
+		float part = Mathf.Clamp01((float)current / GetTarget());
+		panel.gaugeBar.localScale = new Vector3(part, 1f, 1f);
+		panel.progressText.text = Mathf.Min(current, GetTarget()) + "/" + GetTarget();
 	}
 
 	public void SetLockedMissionText()
 	{
-		SetPlainText();
-		panel.lockedPanel.SetActive(true);
+		SetPlainText(true);
 	}
 
 	public void SetTimerMissionText()
 	{
-		SetPlainText();
-		panel.lockedPanel.SetActive(false);
+		SetPlainText(false);
 	}
 
-	void SetPlainText()
+	/// <summary>
+	/// A locked or timer row: the text alone, no gauge, XP or skip button.
+	/// </summary>
+	void SetPlainText(bool locked)
 	{
 		panel.missionText.text = missionText;
 		panel.xpText.text = string.Empty;
@@ -196,6 +207,7 @@ public class MissionBase
 		panel.gauge.SetActive(false);
 		panel.completePanel.SetActive(false);
 		panel.timerPanel.SetActive(false);
+		panel.lockedPanel.SetActive(locked);
 		panel.skipButton.gameObject.SetActive(false);
 	}
 
@@ -240,7 +252,6 @@ public class MissionBase
 		isComplete = PlayerPrefs.GetInt(k + "complete", 0) == 1;
 		rewarded = PlayerPrefs.GetInt(k + "rewarded", 0) == 1;
 		initCheck = true;
-		ParseMissionText();
-		SetMissionText();
+		RenderGauge();
 	}
 }

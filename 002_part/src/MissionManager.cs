@@ -7,7 +7,7 @@ using UnityEngine;
 /// Keeps the mission slots, one per row under layoutHolder. Slots past maxUnlockedMissions hold
 /// Mission_Locked; the others are filled first with the fixed missions in order, then drawn from
 /// the pool. Once missionsPerDay missions are done in a day, a freed slot shows Mission_Timer
-/// until the next day.
+/// until the next day. Saved per slot under "missions.slotN.".
 /// </summary>
 public class MissionManager : MonoBehaviour
 {
@@ -84,9 +84,7 @@ public class MissionManager : MonoBehaviour
 		for (int i = 0; i < missionSlots; i++) {
 			missionList.Add(null);
 			string type = PlayerPrefs.GetString(SlotKey(i), string.Empty);
-			if (i >= maxUnlockedMissions)
-				SetMission(i, "Mission_Locked", true);
-			else if (type == string.Empty || type == "Mission_Locked" || (type == "Mission_Timer" && !DayLimitReached()))
+			if (i >= maxUnlockedMissions || type == string.Empty || type == "Mission_Locked" || (type == "Mission_Timer" && !DayLimitReached()))
 				NewMission(i);
 			else
 				SetMission(i, type, type == "Mission_Timer");
@@ -134,7 +132,9 @@ public class MissionManager : MonoBehaviour
 		CheckDay();
 		string type;
 		int fixedIndex = PlayerPrefs.GetInt(fixedIndexKey, 0);
-		if (DayLimitReached()) {
+		if (slot >= maxUnlockedMissions) {
+			type = "Mission_Locked";
+		} else if (DayLimitReached()) {
 			type = "Mission_Timer";
 		} else if (fixedIndex < fixedMissions.Count) {
 			type = fixedMissions[fixedIndex];
@@ -146,28 +146,32 @@ public class MissionManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Candidates are pool missions whose conditions hold and whose class fills fewer other slots
-	/// than its saturationFactor. With no candidate the slot waits for the next day.
+	/// The pool holds each mission class whose conditions hold and that no other slot shows,
+	/// saturationFactor times, so a higher factor is drawn more often. An empty pool leaves the
+	/// slot waiting for the next day.
 	/// </summary>
 	string DrawFromPool(int slot)
 	{
-		List<string> candidates = new List<string>();
+		List<string> pool = new List<string>();
 		foreach (string type in missionPool) {
+			bool inUse = false;
+			for (int i = 0; i < missionList.Count; i++) {
+				if (i != slot && missionList[i] != null && missionList[i].GetType().Name == type)
+					inUse = true;
+			}
+			if (inUse)
+				continue;
 			MissionBase m = Activator.CreateInstance(Type.GetType(type)) as MissionBase;
 			m.MissionPoolSettings();
 			if (!m.Conditions())
 				continue;
-			int inUse = 0;
-			for (int i = 0; i < missionList.Count; i++) {
-				if (i != slot && missionList[i] != null && missionList[i].GetType().Name == type)
-					inUse++;
+			for (int n = 0; n < m.saturationFactor; n++) {
+				pool.Add(type);
 			}
-			if (inUse < m.saturationFactor)
-				candidates.Add(type);
 		}
-		if (candidates.Count == 0)
+		if (pool.Count == 0)
 			return "Mission_Timer";
-		return candidates[UnityEngine.Random.Range(0, candidates.Count)];
+		return pool[UnityEngine.Random.Range(0, pool.Count)];
 	}
 
 	void SetMission(int slot, string type, bool fresh)
@@ -280,7 +284,7 @@ public class MissionManager : MonoBehaviour
 		SortMissions();
 	}
 
-	public void MissionCompleted(MissionBase m)
+	public void MissionCompleted()
 	{
 		CheckDay();
 		PlayerPrefs.SetInt(completedTodayKey, PlayerPrefs.GetInt(completedTodayKey, 0) + 1);

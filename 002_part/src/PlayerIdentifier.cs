@@ -10,7 +10,6 @@ public class PlayerIdentifier : MonoBehaviour {
 	public int[] avt = new int[2];
 	public RandomPlayerAvatar plc;
 	public PlayerController myPlayerController;
-	public CreatePlayers.SpawnMode spawnMode;
 
 	public int propsHit;
 	public PoolHelper.Prop lastPropHit;
@@ -21,7 +20,6 @@ public class PlayerIdentifier : MonoBehaviour {
 	/// </summary>
 	public void ReceivePlayerNum(int num, int[] spawnAva, CreatePlayers.SpawnMode mode) {
 		myPlayerNum = num;
-		spawnMode = mode;
 		avt = mode == CreatePlayers.SpawnMode.init ? PlayersManager.Instance.GetMyLastCharacter(num) : new int[] { spawnAva[0], spawnAva[1] };
 		myPlayerController = GetComponent<PlayerController>();
 		plc = GetComponentInChildren<RandomPlayerAvatar>();

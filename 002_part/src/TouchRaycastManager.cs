@@ -12,7 +12,7 @@ public class TouchRaycastManager : MonoBehaviour {
 	public static bool[] tapped = new bool[8];
 	public static Vector3[] worldRayHitPos = new Vector3[8];
 
-	public Camera rayCamera;
+	private Camera rayCamera;
 
 	void Start() {
 		rayCamera = ScenesManager.Instance.GameCamera.GetComponent<Camera>();

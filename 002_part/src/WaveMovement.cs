@@ -5,10 +5,10 @@ using PathologicalGames;
 /// <summary>
 /// Drives a spawned wave (obstacles or coins) along +x through the players, and reports it to
 /// Control: InitCall registers it as one element of the current wave (RegisterWave), and once its
-/// despawnHelper is passDistance beyond the players' line (CreatePlayers' x) it ends that element (EndWave) and goes back to
-/// the "Game" pool. Regular waves move at Control.WAVESPEED, slow waves and coin waves at
-/// Control.baseSpeed; a slowMix wave starts slow and speeds up after Spawner.CURRENTSLOWDOWSEED
-/// seconds.
+/// despawnHelper is passDistance beyond the players' line (CreatePlayers' x) it ends that element
+/// (EndWave) and goes back to the "Game" pool. Regular waves move at Control.WAVESPEED, slow waves
+/// and coin waves at Control.baseSpeed; a slowMix wave starts slow and speeds up after the seconds
+/// of its slowdown seed (Spawner.CURRENTSLOWDOWSEED).
 /// </summary>
 public class WaveMovement : MonoBehaviour {
 
@@ -27,11 +27,15 @@ public class WaveMovement : MonoBehaviour {
 
 	private bool pooled = false;
 	private float movingTime;
+	private float slowSeconds;
 	private Rigidbody rb;
 	private List<SubSpawner> subSpawners = new List<SubSpawner>();
 
+	/// <summary>
+	/// Without a rear end of its own (none, or a reference outside the wave) the wave's root is used.
+	/// </summary>
 	void Awake() {
-		if(despawnHelper == null) despawnHelper = transform;
+		if(despawnHelper == null || !despawnHelper.IsChildOf(transform)) despawnHelper = transform;
 	}
 
 	/// <summary>
@@ -48,6 +52,7 @@ public class WaveMovement : MonoBehaviour {
 		transform.parent = Persistence.SPAWNATTACH;
 		mySpawnMode = mode;
 		movingTime = 0;
+		slowSeconds = Spawner.CURRENTSLOWDOWSEED;
 		moving = true;
 		rb = GetComponent<Rigidbody>();
 		if(rb != null) {
@@ -67,10 +72,10 @@ public class WaveMovement : MonoBehaviour {
 		if(OnWaveStart != null) OnWaveStart();
 	}
 
-	public Vector3 CurrentSpeed() {
+	Vector3 CurrentSpeed() {
 		if(overrideMovement) return overrideSpeed;
 		if(mySpawnMode == Spawner.SpawnMode.slow || mySpawnMode == Spawner.SpawnMode.coinWave) return Control.baseSpeed;
-		if(mySpawnMode == Spawner.SpawnMode.slowMix && movingTime < Spawner.CURRENTSLOWDOWSEED) return Control.baseSpeed;
+		if(mySpawnMode == Spawner.SpawnMode.slowMix && movingTime < slowSeconds) return Control.baseSpeed;
 		return Control.WAVESPEED;
 	}
 

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static void Tap(Vector2 position)
 		{
 			Input.pendingTouches.Add(new Touch { fingerId = Input.pendingTouches.Count, position = position, phase = TouchPhase.Began, tapCount = 1 });
-			Input.pendingTouches.Add(new Touch { fingerId = Input.pendingTouches.Count - 1, position = position, phase = TouchPhase.Ended, tapCount = 1 });
 		}
 
 		/// <summary>Ends the program as Unity does: OnApplicationQuit, and PlayerPrefs written.</summary>

@@ -42,13 +42,13 @@ namespace UnityEngine
 			last = now;
 			pressed.Clear();
 			current = pendingTouches.ToArray();
+			pendingTouches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < pendingTouches.Count; i++)
 			{
 				Touch t = pendingTouches[i];
-				t.phase = t.phase == TouchPhase.Began || t.phase == TouchPhase.Moved ? TouchPhase.Stationary : t.phase;
+				t.phase = TouchPhase.Ended;
 				pendingTouches[i] = t;
 			}
-			pendingTouches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 		}
 
 		static string Key(KeyCode k) => "key:" + k;
