@@ -163,6 +163,7 @@ public class CardSet : MonoBehaviour {
     /// may be left null in the inspector.
     /// </summary>
     void Init(int cClass) {
+        cardSet = CharacterClassData.characterClasses[characterClass];
         cnt = CharacterClassData.characterClasses[characterClass].NumOfCharacterInClass;
         if (condition != null) {
             condition.SetActive(false);

@@ -527,7 +527,6 @@ public class GUILevelUpSequence : MonoBehaviour
     public void HideXPUpPanel()
     {
         hideXPUPPanel = true;
-        ShowPostLevelUpGui();
         xpUpPanel.SetActive(false);
         levelUpPanel.SetActive(false);
         missionAttachAni.SetActive(false);

@@ -27,7 +27,7 @@ public class Mission_CatchRegularProps_oneRun : Mission_CatchRegularProps{
 		missionXP = 200;	
 		// Must be assigned before RandomProp, which reads this list at the same index it uses for
 		// the ID and name lists.
-		propAmountList = new List<int>{6,3,10,3};
+		propAmountList = new List<int>{6,3,10,3,3};
 		RandomProp();
 		oneRunMission = true;
 	}

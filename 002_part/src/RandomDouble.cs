@@ -116,9 +116,10 @@ public class RandomDouble : MonoBehaviour
             myCardChar.text = TranslationManager.GetRandomUITranslation("card_specialClassCharacter");
             myClassName.text = myClassSet.characterNames[avt[1]];
         }
-
-
-        myCardChar.text = myClassSet.cardCharList[avt[1]];
+        else
+        {
+            myCardChar.text = myClassSet.cardCharList[avt[1]];
+        }
         
         BroadcastMessage("SetColor", cardColor, SendMessageOptions.DontRequireReceiver);
 

@@ -83,6 +83,7 @@ public class ScenesManager : MonoBehaviour
         if (!cardCollectionCreated)
         {
             CollectionWaitController.Instance.SetWait(true);
+            cardCollectionCreated = true;
         }
         TransitionTo(GScenes.cardCollection);
     }

@@ -183,6 +183,7 @@ public class TeaserContainer : MonoBehaviour
 		}
 		set
 		{
+			PlayerPrefsX.SetBool(gameRatedPrefsKey, !value);
 		}
 	}
 
