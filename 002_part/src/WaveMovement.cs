@@ -86,9 +86,9 @@ public class WaveMovement : MonoBehaviour {
 		else transform.position += CurrentSpeed() * Time.deltaTime;
 
 		if(despawnHelper.position.x > CreatePlayers.Instance.transform.position.x + passDistance) {
-			moving = false;
-			Control.Instance.EndWave();
+			// Back in the pool first: the wave that EndWave may start can be this very instance.
 			DoDespawn();
+			Control.Instance.EndWave();
 		}
 	}
 
