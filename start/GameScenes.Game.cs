@@ -24,6 +24,13 @@ namespace Start
 
 		static T Get<T>(this GameObject go) => go.GetComponent<T>();
 
+		static partial void BuildPlayContent(Transform control);
+		static partial void BuildScreenContent();
+		static partial void BuildProgressionContent();
+		static partial void BuildCollectionContent();
+		static partial void BuildPachinkoContent();
+		static partial void BuildServiceContent();
+
 		static void BuildGame()
 		{
 			refs = Add("(inspector references)", null).transform;
@@ -44,6 +51,13 @@ namespace Start
 			Add("WaveUnlocks", control.transform, typeof(WaveUnlocks), typeof(UnlockModuleManager));
 			BuildPlay(control.transform);
 			Add("(scene start)", null, typeof(SceneStart)).GetComponent<SceneStart>().target = control;
+			// What each area adds to the scene, in its own file GameScenes.<Area>.cs.
+			BuildPlayContent(control.transform);
+			BuildScreenContent();
+			BuildProgressionContent();
+			BuildCollectionContent();
+			BuildPachinkoContent();
+			BuildServiceContent();
 
 			foreach (UnityEngine.Object o in UnityEngine.Object.FindObjectsOfType(typeof(Component)))
 				if (!(o is Transform) && ((Component)o).transform.root != refs) SceneFill.Fill((Component)o, refs);

@@ -7,20 +7,6 @@ namespace Game.Tests
 {
 	public class CoreTests : Host
 	{
-		void Boot()
-		{
-			EngineHost.LoadScene("Progress");
-			EngineHost.Frames(3);
-		}
-
-		void Restart()
-		{
-			EngineHost.Quit();
-			EngineHost.Reset();
-			Application.persistentDataPath = saveFolder;
-			Boot();
-		}
-
 		[Fact]
 		public void BootsThroughProgressIntoTheGameAndReadsTheSavedGameBackAfterARestart()
 		{

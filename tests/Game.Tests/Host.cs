@@ -19,6 +19,25 @@ namespace Game.Tests
 			Start.GameScenes.Register();
 		}
 
+		protected static void Run(string line) { Start.Program.Run(line.Split(' ')); }
+
+		/// <summary>A start of the program: "Progress", then the game scene up to its start screen.</summary>
+		protected static Control Boot()
+		{
+			EngineHost.LoadScene("Progress");
+			Run("frames 300");
+			return Control.Instance;
+		}
+
+		/// <summary>Quits and starts the program again with the same saved data.</summary>
+		protected Control Restart()
+		{
+			EngineHost.Quit();
+			EngineHost.Reset();
+			Application.persistentDataPath = saveFolder;
+			return Boot();
+		}
+
 		public void Dispose()
 		{
 			EngineHost.Reset();

@@ -7,15 +7,6 @@ namespace Game.Tests
 	/// <summary>Issue 5: the boot to the start screen, a highscore run, and the rules of the run, driven as the start drives them.</summary>
 	public class RunTests : Host
 	{
-		static void Run(string line) { Start.Program.Run(line.Split(' ')); }
-
-		static Control Boot()
-		{
-			EngineHost.LoadScene("Progress");
-			Run("frames 300");
-			return Control.Instance;
-		}
-
 		static void StartRun()
 		{
 			Start.Program.Press("Control", "ButtonStartGame");
@@ -59,10 +50,7 @@ namespace Game.Tests
 			Assert.Equal(5, StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.statues]);
 			Assert.Empty(Debug.errors);
 
-			EngineHost.Quit();
-			EngineHost.Reset();
-			Application.persistentDataPath = saveFolder;
-			Boot();
+			Restart();
 			Assert.Equal(5, StatisticsManager.statsObject.highestWaveScore);
 		}
 
