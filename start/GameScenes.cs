@@ -49,6 +49,12 @@ namespace Start
 				Vector3 sp = sm.GameCamera.GetComponent<Camera>().WorldToScreenPoint(p.transform.position);
 				yield return "player " + p.myPlayerNum + ": " + (p.myPlayerController.dead ? "dead" : p.myPlayerController.grounded ? "standing" : "jumping") + "   tap " + (int)sp.x + " " + (int)sp.y;
 			}
+			foreach (string s in CollectionState(sm.currentScene)) yield return s;
+			foreach (string s in ScreenState(sm)) yield return s;
+			foreach (string s in PachinkoState(sm.currentScene)) yield return s;
+			foreach (string s in ProgressionState()) yield return s;
+			foreach (string s in PlayState()) yield return s;
+			foreach (string s in ServiceState()) yield return s;
 			if (Debug.errors.Count > 0) yield return "errors logged: " + Debug.errors.Count;
 		}
 

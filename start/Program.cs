@@ -15,11 +15,13 @@ namespace Start
 		const string Help = @"commands:
   frames N                 run N frames of 1/60 s
   key NAME                 press a key (KeyCode name) for one frame, then run it
+  hold NAME N              hold a key down for N frames (a held jump goes higher)
   button NAME              press a named input button for one frame, then run it
   tap X Y                  touch the screen at X,Y for one frame
   click X Y                mouse click at X,Y
   press COMPONENT METHOD [ARG]
                            call a public method of the scene's component, as a UI button's onClick does
+  screen W H               turn the screen to W x H pixels (portrait when W < H)
   state                    print the state of the game
   quit                     save and end";
 
@@ -53,6 +55,7 @@ namespace Start
 			{
 				case "frames": EngineHost.Frames(int.Parse(cmd[1])); break;
 				case "key": EngineHost.PressKey(Enum.Parse<KeyCode>(cmd[1], true)); EngineHost.Frames(1); break;
+				case "hold": EngineHost.SetKey(Enum.Parse<KeyCode>(cmd[1], true), true); EngineHost.Frames(int.Parse(cmd[2])); EngineHost.SetKey(Enum.Parse<KeyCode>(cmd[1], true), false); break;
 				case "button": EngineHost.PressButton(cmd[1]); EngineHost.Frames(1); break;
 				case "tap": EngineHost.Tap(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2]))); EngineHost.Frames(2); break;
 				case "click":
@@ -62,6 +65,7 @@ namespace Start
 					EngineHost.Frames(1);
 					break;
 				case "press": Press(cmd[1], cmd[2], cmd.Length > 3 ? cmd[3] : null); break;
+				case "screen": EngineHost.SetScreen(int.Parse(cmd[1]), int.Parse(cmd[2])); EngineHost.Frames(2); break;
 				case "state": PrintState(); break;
 				default: Console.WriteLine(Help); break;
 			}
@@ -74,7 +78,8 @@ namespace Start
 			UnityEngine.Object target = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + component + " in the scene");
 			MethodInfo m = type.GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))
 				?? throw new ArgumentException("no public " + component + "." + method);
-			object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType) };
+			Type p = arg == null ? null : m.GetParameters()[0].ParameterType;
+			object[] args = arg == null ? null : new[] { p.IsEnum ? Enum.Parse(p, arg, true) : Convert.ChangeType(arg, p) };
 			object result = m.Invoke(target, args);
 			EngineHost.Frames(1);
 			return result;

@@ -6,8 +6,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// The character classes (Resources/CharacterClasses.json, list position = class id) and the
-/// characters the player owns, saved under one PlayerPrefs key. A new player owns character 0 of
-/// class 0.
+/// characters the player owns, saved under one PlayerPrefs key. A new player owns characters 0
+/// and 1 of class 0: the onboarding of a first start is played by two of them.
 /// </summary>
 public class CharacterClassData : MonoBehaviour {
 
@@ -117,6 +117,7 @@ public class CharacterClassData : MonoBehaviour {
 		if(saved == string.Empty)
 		{
 			characterClasses[0].currentAvailability[0] = 1;
+			characterClasses[0].currentAvailability[1] = 1;
 			return;
 		}
 		OwnedClass[] owned = JsonUtility.FromJson<OwnedSave>(saved).classes;

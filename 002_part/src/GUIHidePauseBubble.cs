@@ -10,6 +10,8 @@ public class GUIHidePauseBubble : MonoBehaviour
         ScreenOrientationManager.OnScreenChanged += DoBubbles;
     }
 
+    private void OnDestroy() { ScreenOrientationManager.OnScreenChanged -= DoBubbles; }
+
     private void OnEnable()
     {
         DoBubbles();

@@ -3,12 +3,11 @@ using System;
 using TMPro;
 
 /// <summary>
-/// The game mode menu: opens over the start screen, steps through the modes and shows the current
-/// mode's headline and description.
+/// The game mode menu: steps through the modes and shows the current mode's headline and
+/// description.
 /// </summary>
 public class GUIModeMenuManager : MonoBehaviour
 {
-	public GameObject menu;
 	public TextMeshProUGUI headline;
 	public TextMeshProUGUI description;
 
@@ -34,28 +33,14 @@ public class GUIModeMenuManager : MonoBehaviour
 		description.text = Control.Instance.gameMode.modeDescription;
 	}
 
-	public void ShowMenu(bool show)
-	{
-		Control.Instance.SetModeSelection(show);
-		ScreenOrientationManager.Instance.ModeSelect(show);
-		menu.SetActive(show);
-	}
-
 	/// <summary>
-	/// Steps by step (+1 or -1) to the next score type that has a GameMode class and makes it the
-	/// game's mode, with fresh scores.
+	/// Steps by step (+1 or -1) to the next score type and makes it the game's mode, with fresh
+	/// scores.
 	/// </summary>
 	public void NextMode(int step)
 	{
 		int n = Enum.GetValues(typeof(GameRoundsManager.ScoreType)).Length;
-		int i = (int)GameRoundsManager.scoreMode;
-		do
-		{
-			i = ((i + step) % n + n) % n;
-		}
-		while(Type.GetType("GameMode_" + ((GameRoundsManager.ScoreType)i).ToString()) == null);
-
-		GameRoundsManager.scoreMode = (GameRoundsManager.ScoreType)i;
+		GameRoundsManager.scoreMode = (GameRoundsManager.ScoreType)((((int)GameRoundsManager.scoreMode + step) % n + n) % n);
 		GameRoundsManager.roundEndStatus = GameRoundsManager.StatusType.none;
 		Control.Instance.SetGameMode();
 	}

@@ -36,7 +36,6 @@ public class GUIPachinko : MonoBehaviour
 	public GameObject buyPanel;
 	public GameObject cartSlowingHint;
 	public TextMeshProUGUI multiplierText;
-	public float fastForwardTimeScale = 3f;
 	/// <summary>
 	/// Seconds the result shows before the card won on the board is revealed.
 	/// </summary>
@@ -49,7 +48,6 @@ public class GUIPachinko : MonoBehaviour
 	public bool fastRunCheck;
 	public bool cartSlowing;
 
-	private bool userFF;
 	private bool cardUnlocked;
 
 	public static void SetPachinkoGravity()
@@ -96,7 +94,6 @@ public class GUIPachinko : MonoBehaviour
 			CoinBank.Instance.UseCoinChinkoDrop();
 		}
 		runOver = false;
-		userFF = false;
 		cardUnlocked = false;
 		pachinkoCoinsEarned = 0;
 		bubbleText = "";
@@ -107,7 +104,6 @@ public class GUIPachinko : MonoBehaviour
 		SetCartSlowing(false);
 
 		pachinkoMachine.BroadcastMessage("InitPachinko", SendMessageOptions.DontRequireReceiver);
-		BroadcastMessage("InitPachinko", SendMessageOptions.DontRequireReceiver);
 		pachinkoController.PlaceSpecials();
 		MultiplierUpdated();
 	}
@@ -120,30 +116,6 @@ public class GUIPachinko : MonoBehaviour
 		PachinkoController.pachinkoMode = true;
 		fastRunCheck = true;
 		StartRun();
-	}
-
-	/// <summary>
-	/// The "drop again" button: a ticket drop for premium players, a paid drop while drops are left,
-	/// otherwise the pack offer.
-	/// </summary>
-	public void DropAgain()
-	{
-		if (Persistence.PREMIUM)
-		{
-			if (CoinBank.PremiumTicketDropPossible())
-			{
-				CoinBank.Instance.TicketsCoinchinkoDrop(false);
-			}
-		}
-		else if (CoinBank.COINCHINKODROPS > 0)
-		{
-			CoinBank.Instance.PaidCoinchinkoDrop(false);
-		}
-		else
-		{
-			resultPanel.SetActive(false);
-			buyPanel.SetActive(true);
-		}
 	}
 
 	/// <summary>
@@ -163,26 +135,14 @@ public class GUIPachinko : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The fast-forward button, while the coin falls.
+	/// Ends a fast-forward of the board: the coin near the bottom, or the screen left, plays at normal speed.
 	/// </summary>
-	public void UserFF()
-	{
-		if (runOver)
-		{
-			return;
-		}
-		userFF = true;
-		Persistence.Instance.SetTimeScales(fastForwardTimeScale);
-	}
-
 	public void ForceEndUserFF()
 	{
-		if (!userFF)
+		if (Time.timeScale > 1f)
 		{
-			return;
+			Persistence.Instance.SetTimeScales(1f);
 		}
-		userFF = false;
-		Persistence.Instance.SetTimeScales(1f);
 	}
 
 	public void SetCartSlowing(bool mode)

@@ -30,12 +30,13 @@ public class GameMode_coinCupTeam : GameMode
     }
 
     /// <summary>
-    /// Only coins score in this mode; other props are ignored.
+    /// Only coins a player caught score in this mode; other props, and coins hit by nobody (-1, as at
+    /// the game over), are ignored.
     /// </summary>
     [Skip]
     public override void Collected(PoolHelper.Prop whatProp, int plr)
     {
-        if (whatProp == PoolHelper.Prop.coin)
+        if (whatProp == PoolHelper.Prop.coin && plr != -1)
         {
             CollectionEval(plr);
         }

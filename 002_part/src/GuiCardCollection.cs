@@ -102,17 +102,6 @@ public class GuiCardCollection : MonoBehaviour
 		CardDetailMain.Instance.DetailIn();
 	}
 
-	/// <summary>
-	/// The detail panel's close button. Cards may have changed meanwhile (a coin buy), so the rooms
-	/// on screen are refreshed.
-	/// </summary>
-	public void HideDetailPanel()
-	{
-		CardDetailMain.Instance.CleanCards();
-		detailPanel.SetActive(false);
-		RefreshActiveOnly();
-	}
-
 	public void RefreshActiveOnly()
 	{
 		foreach (CardSet cardSet in PlaceCardSets.cardSetList)

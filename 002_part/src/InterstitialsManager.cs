@@ -48,10 +48,8 @@ public class InterstitialsManager : MonoBehaviour
 
 	bool RequestInterstitial(SupersonicAds.AdsPlacement placement)
 	{
-		if (IsInRun || Persistence.PREMIUM || IAPRemoveAds.adsRemoved)
-		{
-			return false;
-		}
-		return SupersonicAds.Instance.ShowInterstitial(placement);
+		bool shown = !IsInRun && !Persistence.PREMIUM && !IAPRemoveAds.adsRemoved && SupersonicAds.Instance.ShowInterstitial(placement);
+		Debug.Log("Interstitial " + placement + (shown ? ": shown" : ": none shown"));
+		return shown;
 	}
 }

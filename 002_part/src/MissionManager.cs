@@ -52,11 +52,6 @@ public class MissionManager : MonoBehaviour
 		get { return PlayerPrefs.GetInt(snowKey, 0); }
 	}
 
-	void Start()
-	{
-		Init();
-	}
-
 	void Update()
 	{
 		if (!initialised)
@@ -66,6 +61,10 @@ public class MissionManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Runs at the first use, from Control's Awake on: missions such as the one-run wave count read
+	/// the run's Control when they are set up.
+	/// </summary>
 	void Init()
 	{
 		if (initialised)

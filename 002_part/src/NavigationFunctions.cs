@@ -43,9 +43,14 @@ public class NavigationFunctions : MonoBehaviour
 	/// </summary>
 	public void GameStart()
 	{
-		// Control switches to gameplay only after this, so the HUD is set to it here, before the
-		// message reaches the labels inside the gameplay group.
+		// Control switches to gameplay only after this, so the HUD is set to it here. Control also
+		// sets the score to beat after this call, so the labels hear of the run a moment later.
 		GUIGame.Instance.SetGameGuiGroups(Control.State.gameplay);
+		Invoke("TellLabels", 0f);
+	}
+
+	void TellLabels()
+	{
 		GUIGame.Instance.gameObject.BroadcastMessage("GameStart", SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -106,6 +106,8 @@ public class Persistence : MonoBehaviour {
 		ADVANCEDJUMPMODE = OptionsManager.advancedJumpMode;
 		ShowXPSEQUENCE = OptionsManager.showXPSequence;
 		internetReachable = Application.internetReachability != NetworkReachability.NotReachable;
+		// A phone is played by touch.
+		Control.TOUCHDEVICE = SystemOrientation.REALDEVICE == SystemOrientation.RealDevice.mobilePhone;
 		playerUIControl = ReInput.players.GetPlayer(0);
 
 		// The saved game: each manager reads its own part in its Awake.

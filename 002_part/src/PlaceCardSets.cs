@@ -86,6 +86,8 @@ public class PlaceCardSets : MonoBehaviour
     {
         ScreenOrientationManager.OnScreenChanged += ScreenAdjust;
     }
+
+    void OnDestroy() { ScreenOrientationManager.OnScreenChanged -= ScreenAdjust; }
     
 
     

@@ -100,13 +100,13 @@ public class ScenesManager : MonoBehaviour
 
     public void ToController()
     {
+        TransitionTo(GScenes.controllerGui);
         // Leaving live gameplay for controller setup makes the next transition to game a reload
         // instead.
         if (Control.Instance.mode==Control.State.gameplay)
         {
             gameNeedsReloading = true;
         }
-        TransitionTo(GScenes.controllerGui);
     }
 
     public void ToSingleReveal()

@@ -237,6 +237,8 @@ public class TeaserContainer : MonoBehaviour
 		}
 	}
 
+	void OnDestroy() { ScreenOrientationManager.OnScreenChanged -= IPHONEXADjust; }
+
 	private int lastHighScore;
 	private int score;
 

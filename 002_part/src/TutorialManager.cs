@@ -45,15 +45,12 @@ public class TutorialManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// On a first start the onboarding blocks other popups at once, and the jumping tutorial is
-	/// asked to begin on the next frame, after the scene is ready.
+	/// On a first start (onboarding not done, no game started) the onboarding blocks other popups
+	/// at once, and the jumping tutorial is asked to begin on the next frame, after the scene is ready.
 	/// </summary>
 	public void GameReady()
 	{
-		if (!onBoardingBlock && !TutorialIsDone(Tutorial.Jumping) && StatisticsManager.statsObject.totalGamesStarted == 0) {
-			onBoardingBlock = true;
-			startOnboarding = true;
-		}
+		onBoardingBlock = startOnboarding = !TutorialIsDone(Tutorial.Jumping) && StatisticsManager.statsObject.totalGamesStarted == 0;
 		foreach (TutorialBaseClass t in GetComponentsInChildren<TutorialBaseClass>()) {
 			t.GameReady();
 		}

@@ -1,6 +1,7 @@
 // Stand-in for DOTween Pro's DOTweenAnimation component (DG.Tweening): tweens its own transform as its fields set it up.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace DG.Tweening
 {
@@ -18,6 +19,9 @@ namespace DG.Tweening
 		public LoopType loopType;
 		public bool isFrom;
 		public bool autoPlay = true;
+		public bool isIndependentUpdate; // runs on unscaled time
+		// What the scene wires to the animation's end (each play that runs to its end).
+		public UnityEvent onComplete = new UnityEvent();
 
 		static readonly List<DOTweenAnimation> all = new List<DOTweenAnimation>();
 		Tweener tween;
@@ -50,6 +54,7 @@ namespace DG.Tweening
 			tween.loopType = loopType;
 			tween.autoKill = false;
 			if (isFrom) tween.From();
+			tween.SetUpdate(isIndependentUpdate).OnComplete(onComplete.Invoke);
 		}
 
 		public void DOPlay()

@@ -6,7 +6,16 @@ public class IronSource
 	public string appKey;
 	bool loading;
 
-	public void init(string key) { appKey = key; }
+	// A start of the SDK: the listeners of an earlier start (a destroyed caller) are dropped.
+	public void init(string key)
+	{
+		appKey = key;
+		IronSourceEvents.onRewardedVideoAdClosedEvent = null;
+		IronSourceEvents.onRewardedVideoAdRewardedEvent = null;
+		IronSourceEvents.onInterstitialAdLoadFailedEvent = null;
+		IronSourceEvents.onInterstitialAdClosedEvent = null;
+		IronSourceEvents.onInterstitialAdOpenedEvent = null;
+	}
 	public bool isRewardedVideoAvailable() { return false; }
 	public bool isInterstitialReady() { return false; }
 	public void showRewardedVideo() { }

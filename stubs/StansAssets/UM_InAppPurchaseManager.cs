@@ -41,6 +41,7 @@ public class UM_InAppPurchaseManager
 		if (OnServiceConnected != null) OnServiceConnected(new UM_BillingConnectionResult { isSuccess = true });
 	}
 
+	// The store's purchase dialog answers at the next frame, after the caller has finished its click.
 	public void Purchase(string id)
 	{
 		UM_PurchaseResult result = new UM_PurchaseResult { product = GetProductById(id), ResponceCode = 1 };
@@ -50,7 +51,18 @@ public class UM_InAppPurchaseManager
 			result.ResponceCode = 0;
 			owned.Add(id);
 		}
-		if (OnPurchaseFinished != null) OnPurchaseFinished(result);
+		new UnityEngine.GameObject("(store purchase dialog)").AddComponent<Dialog>().answer = () => { if (OnPurchaseFinished != null) OnPurchaseFinished(result); };
+	}
+
+	class Dialog : UnityEngine.MonoBehaviour
+	{
+		public Action answer;
+
+		void Update()
+		{
+			answer();
+			Destroy(gameObject);
+		}
 	}
 
 	public bool IsProductPurchased(UM_InAppProduct product)

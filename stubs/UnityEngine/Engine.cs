@@ -19,6 +19,8 @@ namespace UnityEngine
 		static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
 		internal static int deferDepth;
+		/// <summary>Counts the changes of active state, parents and destruction: GameObject.activeInHierarchy is kept between two.</summary>
+		internal static int version;
 		internal static string pendingScene;
 		internal static string activeScene = "";
 
@@ -41,6 +43,8 @@ namespace UnityEngine
 		internal static object Call(Component c, string name, object arg, bool hasArg, out bool found)
 		{
 			MethodInfo[] ms = Methods(c.GetType(), name);
+			found = false;
+			if (ms.Length == 0) return null;
 			MethodInfo m = null;
 			if (hasArg)
 				m = ms.FirstOrDefault(x => x.GetParameters().Length == 1 && (arg == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)));
@@ -202,6 +206,7 @@ namespace UnityEngine
 		internal static void DestroyNow(Object obj)
 		{
 			if (obj.destroyed) return;
+			version++;
 			if (obj is GameObject go)
 			{
 				List<GameObject> all = Hierarchy(go).ToList();
@@ -283,17 +288,17 @@ namespace UnityEngine
 				}
 		}
 
-		/// <summary>References into the copied hierarchy point at the copies, as Unity's Instantiate does.</summary>
+		/// <summary>References into the copied hierarchy point at the copies, and arrays and lists are the copy's own, as Unity's Instantiate does.</summary>
 		static object Remap(object value, Dictionary<Object, Object> map)
 		{
 			if (value is Object o) return map.TryGetValue(o, out Object m) ? m : value;
-			if (value is Array a && typeof(Object).IsAssignableFrom(a.GetType().GetElementType()))
+			if (value is Array a)
 			{
 				var copy = (Array)a.Clone();
 				for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
 				return copy;
 			}
-			if (value is IList list && value.GetType().IsGenericType && typeof(Object).IsAssignableFrom(value.GetType().GetGenericArguments()[0]))
+			if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var copy = (IList)Activator.CreateInstance(value.GetType());
 				foreach (object item in list) copy.Add(Remap(item, map));

@@ -26,6 +26,16 @@ namespace UnityEngine
 			Input.mouse = position;
 			SetKey(KeyCode.Mouse0, buttonDown);
 		}
+		/// <summary>Turns the screen: a new size, portrait when it is narrower than high.</summary>
+		public static void SetScreen(int width, int height)
+		{
+			Screen.width = width;
+			Screen.height = height;
+			Screen.orientation = width < height ? ScreenOrientation.Portrait : ScreenOrientation.LandscapeLeft;
+		}
+		/// <summary>A finger held on the screen from the next frame on; setting it again moves it, until ClearTouches lifts it.</summary>
+		public static void SetTouch(Vector2 position) { Input.finger = position; }
+		public static void ClearTouches() { Input.finger = null; }
 		/// <summary>A touch that begins at the next frame and ends the frame after.</summary>
 		public static void Tap(Vector2 position)
 		{
@@ -47,7 +57,10 @@ namespace UnityEngine
 			Input.held.Clear();
 			Input.pressed.Clear();
 			Input.pendingTouches.Clear();
+			Input.finger = null;
+			Input.lastFinger = null;
 			Time.timeScale = 1;
+			SetScreen(1920, 1080);
 			PlayerPrefs.Reload();
 			Debug.errors.Clear();
 			quitRequested = false;

@@ -29,13 +29,28 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf => active;
-		public bool activeInHierarchy => !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		int activeVersion = -1;
+		bool activeCached;
+		/// <summary>Kept until the next change of any object's active state, parent or life (Engine.version).</summary>
+		public bool activeInHierarchy
+		{
+			get
+			{
+				if (activeVersion != Engine.version)
+				{
+					activeCached = !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+					activeVersion = Engine.version;
+				}
+				return activeCached;
+			}
+		}
 		public Scene scene => SceneManager.GetActiveScene();
 
 		public void SetActive(bool value)
 		{
 			if (active == value || destroyed) return;
 			active = value;
+			Engine.version++;
 			Engine.Refresh(this);
 		}
 

@@ -31,6 +31,8 @@ namespace UnityEngine
 		internal static readonly List<Touch> pendingTouches = new List<Touch>();
 		static Touch[] current = new Touch[0];
 		internal static Vector3 mouse;
+		internal static Vector2? finger;
+		internal static Touch? lastFinger;
 
 		/// <summary>At the start of a frame: what the host set becomes this frame's state, with its edges.</summary>
 		internal static void BeginFrame()
@@ -42,6 +44,15 @@ namespace UnityEngine
 			last = now;
 			pressed.Clear();
 			current = pendingTouches.ToArray();
+			if (finger != null || lastFinger != null)
+			{
+				// The held finger: began, then moved or stationary each frame, and ended the frame after it is lifted.
+				Vector2 at = finger ?? lastFinger.Value.position;
+				Touch t = new Touch { fingerId = 9, position = at, deltaPosition = lastFinger == null ? Vector2.zero : at - lastFinger.Value.position, tapCount = 1,
+					phase = finger == null ? TouchPhase.Ended : lastFinger == null ? TouchPhase.Began : at == lastFinger.Value.position ? TouchPhase.Stationary : TouchPhase.Moved };
+				current = current.Append(t).ToArray();
+				lastFinger = finger == null ? (Touch?)null : t;
+			}
 			pendingTouches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < pendingTouches.Count; i++)
 			{

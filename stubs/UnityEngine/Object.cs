@@ -48,20 +48,19 @@ namespace UnityEngine
 		public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation, null);
 
-		public static Object FindObjectOfType(Type type) => FindObjectsOfType(type).FirstOrDefault();
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object[] FindObjectsOfType(Type type)
+		static IEnumerable<Object> Live(Type type)
 		{
-			var found = new List<Object>();
-			foreach (GameObject go in Engine.objects)
+			foreach (GameObject go in Engine.objects.ToList())
 			{
 				if (go.destroyed || !go.activeInHierarchy) continue;
-				if (type.IsInstanceOfType(go)) found.Add(go);
-				foreach (Component c in go.components)
-					if (!c.destroyed && type.IsInstanceOfType(c)) found.Add(c);
+				if (type.IsInstanceOfType(go)) yield return go;
+				foreach (Component c in go.components.ToList())
+					if (!c.destroyed && type.IsInstanceOfType(c)) yield return c;
 			}
-			return found.ToArray();
 		}
+		public static Object FindObjectOfType(Type type) => Live(type).FirstOrDefault();
+		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
+		public static Object[] FindObjectsOfType(Type type) => Live(type).ToArray();
 		public static T[] FindObjectsOfType<T>() where T : Object => FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}
 

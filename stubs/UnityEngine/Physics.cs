@@ -148,11 +148,19 @@ namespace UnityEngine
 		public const int DefaultRaycastLayers = -5;
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static List<Collider> Live() => Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Collider>()).Where(c => c.enabled).ToList();
+		static List<T> Live<T>() where T : Component
+		{
+			var found = new List<T>();
+			foreach (GameObject g in Engine.objects)
+				if (g.activeInHierarchy)
+					foreach (Component c in g.components)
+						if (c is T t && !c.destroyed && !(c is Collider k && !k.enabled)) found.Add(t);
+			return found;
+		}
 
 		internal static void Step(float dt)
 		{
-			foreach (Rigidbody rb in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
+			foreach (Rigidbody rb in Live<Rigidbody>())
 			{
 				if (rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
@@ -163,17 +171,20 @@ namespace UnityEngine
 				if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 				rb.transform.position += v * dt;
 			}
-			List<Collider> all = Live();
+			// Sweep along x: only colliders whose boxes overlap in x are paired.
+			List<Collider> all = Live<Collider>().OrderBy(c => c.WorldBounds.min.x).ToList();
+			Rigidbody[] bodies = all.Select(c => c.attachedRigidbody).ToArray();
+			Bounds[] box = all.Select(c => c.WorldBounds).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++)
+				for (int j = i + 1; j < all.Count && box[j].min.x <= box[i].max.x; j++)
 				{
 					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rbB = b.attachedRigidbody;
-					if (ra == null && rbB == null || ra != null && ra == rbB || !Overlap(a, b)) continue;
+					Rigidbody ra = bodies[i], rbB = bodies[j];
+					if (ra == null && rbB == null || ra != null && ra == rbB || !box[i].Intersects(box[j]) || !Overlap(a, b)) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					if (!trigger && (ra == null || ra.isKinematic) && (rbB == null || rbB.isKinematic)) continue;
-					now.Add((a, b));
+					now.Add(a.GetInstanceID() < b.GetInstanceID() ? (a, b) : (b, a));
 				}
 			foreach (var (a, b) in now)
 			{
@@ -221,7 +232,7 @@ namespace UnityEngine
 		{
 			hitInfo = default(RaycastHit);
 			float best = maxDistance;
-			foreach (Collider c in Live())
+			foreach (Collider c in Live<Collider>())
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds bb = c.WorldBounds;

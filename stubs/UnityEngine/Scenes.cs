@@ -44,7 +44,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
+		public static RuntimePlatform platform = RuntimePlatform.IPhonePlayer; // the game is played on a phone
 		public static bool isEditor => platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor;
 		public static bool isPlaying => true;
 		public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;

@@ -58,6 +58,7 @@ namespace UnityEngine
 			parentT?.children.Remove(this);
 			parentT = p;
 			p?.children.Add(this);
+			Engine.version++;
 			if (worldPositionStays)
 			{
 				position = pos;
@@ -130,7 +131,9 @@ namespace UnityEngine
 		public Vector2 offsetMin;
 		public Vector2 offsetMax;
 		public Vector3 anchoredPosition3D { get { return new Vector3(anchoredPosition.x, anchoredPosition.y, localPosition.z); } set { anchoredPosition = value; } }
-		public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
+		// A root canvas spans the screen, as a screen-space canvas does.
+		Vector2 size => parentT == null && gameObject.GetComponent<Canvas>() != null ? new Vector2(Screen.width, Screen.height) : sizeDelta;
+		public Rect rect => new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);
 		public void GetWorldCorners(Vector3[] corners)
 		{
 			Rect r = rect;

@@ -16,6 +16,8 @@ namespace Game.Tests
 		{
 			EngineHost.Reset();
 			Application.persistentDataPath = saveFolder;
+			// The same draws on every run, so that a test's random offers and missions repeat.
+			UnityEngine.Random.InitState(1);
 			Start.GameScenes.Register();
 		}
 
