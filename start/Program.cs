@@ -18,6 +18,8 @@ namespace Start
   hold NAME N              hold a key down for N frames (a held jump goes higher)
   button NAME              press a named input button for one frame, then run it
   tap X Y                  touch the screen at X,Y for one frame
+  touch X Y                put a finger on the screen at X,Y (again: move it), and run a frame
+  lift                     lift the finger, and run a frame
   click X Y                mouse click at X,Y
   press COMPONENT METHOD [ARG]
                            call a public method of the scene's component, as a UI button's onClick does
@@ -58,6 +60,8 @@ namespace Start
 				case "hold": EngineHost.SetKey(Enum.Parse<KeyCode>(cmd[1], true), true); EngineHost.Frames(int.Parse(cmd[2])); EngineHost.SetKey(Enum.Parse<KeyCode>(cmd[1], true), false); break;
 				case "button": EngineHost.PressButton(cmd[1]); EngineHost.Frames(1); break;
 				case "tap": EngineHost.Tap(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2]))); EngineHost.Frames(2); break;
+				case "touch": EngineHost.SetTouch(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2]))); EngineHost.Frames(1); break;
+				case "lift": EngineHost.ClearTouches(); EngineHost.Frames(1); break;
 				case "click":
 					EngineHost.SetMouse(new Vector2(float.Parse(cmd[1]), float.Parse(cmd[2])), true);
 					EngineHost.Frames(1);
