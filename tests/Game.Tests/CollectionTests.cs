@@ -48,6 +48,9 @@ namespace Game.Tests
 			Run("press CardDetailMain PreviousCard");
 			Run("frames 40");
 			Assert.Equal(new[] { 0, 3 }, detail.GetComponentsInChildren<CollectorsCardDetail>().Single().avt);
+			// Every class shows four cards: stepping back round the whole collection reaches each one.
+			for (int i = 0; i < 34 * 4; i++) Run("press CardDetailMain PreviousCard");
+			Assert.Equal(new[] { 0, 3 }, detail.cardAvt);
 			Assert.Empty(Debug.errors);
 
 			Go("CollectionToGame");
