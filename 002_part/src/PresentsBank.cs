@@ -38,6 +38,7 @@ public class PresentsBank : MonoBehaviour {
 		if(!ClassCompleteRewardAvailable(set.classId)) return;
 		set.claimedSetCompleteRewards = true;
 		CharacterClassData.Instance.SaveOwned();
-		CoinBank.Instance.PaidCoinchinkoDrop();
+		// The reward is a free coinchinko drop: one drop given, then played.
+		CoinBank.Instance.RewardXPUpCoinchinkoDrop();
 	}
 }

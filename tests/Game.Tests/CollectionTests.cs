@@ -101,9 +101,12 @@ namespace Game.Tests
 			Go("RevealFullSetToCardSet");
 			Assert.True(farmers.rewardButton.activeSelf && !farmers.buyButton.activeSelf);
 			Assert.Empty(Debug.errors);
+			CoinBank.COINCHINKODROPS = 3;
 			farmers.ClaimRewardPress();
+			Run("frames 60");
 			Assert.True(CharacterClassData.characterClasses[1].claimedSetCompleteRewards);
-			Assert.Equal(PachinkoController.Pachinko.setComplete, PachinkoController.FORCEMODE);
+			Assert.Equal((ScenesManager.GScenes.pachinko, PachinkoController.Pachinko.setComplete), (ScenesManager.Instance.currentScene, PachinkoController.FORCEMODE));
+			Assert.Equal(3, (int)CoinBank.COINCHINKODROPS);
 			farmers.RefreshCard();
 			Assert.False(farmers.rewardButton.activeSelf);
 		}
