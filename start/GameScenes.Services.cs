@@ -15,7 +15,7 @@ namespace Start
 			GameObject.Find("Services").AddComponent<NotificationLaunchListener>();
 			Add("SeasonalRewardManager", null, typeof(SeasonalRewardManager));
 			// The start screen's tip bubble, hidden until StartScreenTipManager shows a queued tip (the launch notification's) in it.
-			StartScreenTipManager tips = ScenesManager.Instance.GUIScenes[(int)ScenesManager.GScenes.gameGui].GetComponentInChildren<StartScreenTipManager>(true);
+			StartScreenTipManager tips = GScreen(ScenesManager.GScenes.gameGui).GetComponentInChildren<StartScreenTipManager>(true);
 			Child(tips, "bubble").SetActive(false);
 			Child(tips, "tipText", typeof(TMPro.TextMeshProUGUI));
 		}
