@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Start
@@ -78,6 +79,8 @@ namespace Start
 		/// <summary>Calls a public method on the scene's (active) component of that class, as a button's onClick does.</summary>
 		public static object Press(string component, string method, string arg = null)
 		{
+			// No button reaches what only a paid purchase (its success and restore callbacks) or a debug switch reaches, nor a property setter.
+			if (Regex.IsMatch(method, "^(Debug|set_)|Purchase(Restore)?Complete$|^(PurchaseSucceeded|UnlockCardSet|DoublePurchase|IAPEvent)$")) { Console.WriteLine("refused: no button calls " + component + "." + method); return null; }
 			Type type = typeof(Persistence).Assembly.GetType(component) ?? throw new ArgumentException("no class " + component);
 			UnityEngine.Object target = UnityEngine.Object.FindObjectOfType(type) ?? throw new ArgumentException("no active " + component + " in the scene");
 			MethodInfo m = type.GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1))

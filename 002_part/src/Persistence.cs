@@ -32,7 +32,7 @@ public class Persistence : MonoBehaviour {
 	public const string gameScene = "FIREPUNCHD";
 	const string tvosAccelerationJumpKey = "options.tvosAccelerationJump";
 
-	// Paid state: only read from the purchase that was saved (OptionsManager.isPremiumVersion).
+	// Paid state: the free build; nothing saved turns it on.
 	public static bool PREMIUM = false;
 	// Build variants and debug switches, all off in this build.
 	public static bool JUMPPADS = false;
@@ -101,7 +101,6 @@ public class Persistence : MonoBehaviour {
 		}
 		DontDestroyOnLoad(gameObject);
 
-		PREMIUM = OptionsManager.isPremiumVersion;
 		DEBUGON = OptionsManager.debugOn;
 		ADVANCEDJUMPMODE = OptionsManager.advancedJumpMode;
 		ShowXPSEQUENCE = OptionsManager.showXPSequence;

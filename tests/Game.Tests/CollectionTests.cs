@@ -20,7 +20,7 @@ namespace Game.Tests
 		{
 			Boot();
 			Unlock(3, 0);
-			Run("press CoinBank DebugAddCoins");
+			CoinBank.Instance.DebugAddCoins();
 			Run("press ScenesManager ToCardCollection");
 			GameObject wait = CollectionWaitController.Instance.attach;
 			Assert.True(wait.activeSelf);
@@ -69,7 +69,7 @@ namespace Game.Tests
 			Run("press CollectorsCardDetail BuyIndividual");
 			Assert.Equal((0, 0, S.cardCollection), ((int)CoinBank.COINS, Owned(0, 3), ScenesManager.Instance.currentScene));
 
-			Run("press CoinBank DebugAddCoins");
+			CoinBank.Instance.DebugAddCoins();
 			int price = CoinBank.Instance.IndividualCardCoinPrice(0);
 			Run("press CollectorsCardDetail BuyIndividual");
 			Assert.Equal((200 - price, 1), ((int)CoinBank.COINS, Owned(0, 3)));
@@ -115,7 +115,7 @@ namespace Game.Tests
 		public void TheRevealScreensTurnTheCardTheyShowAndUnlockIt()
 		{
 			Boot();
-			Run("press CoinBank DebugAddCoins");
+			CoinBank.Instance.DebugAddCoins();
 			Go("ToSingleReveal");
 			var three = On<RevealCard>(S.singleReveal);
 			Assert.True(three.Length == 3 && three.All(c => c.avt[0] == 14 && !c.wasRevealed));

@@ -70,12 +70,12 @@ namespace Game.Tests
 		[Fact]
 		public void ATicketDropSpendsTenTicketsAndAPackOfDropsOnlyOncePaid()
 		{
-			OptionsManager.isPremiumVersion = true;
+			Persistence.PREMIUM = true;
 			Boot();
 			Assert.NotNull(Control.Instance.ticketManager);
 			StatisticsManager.statsObject.totalCharactersForCoins = 1;
-			Run("press CoinBank DebugAddTickets");
-			Run("press CoinBank DebugAddTickets");
+			CoinBank.Instance.DebugAddTickets();
+			CoinBank.Instance.DebugAddTickets();
 			GameOver(0);
 			Tap("A coinchinko drop for tickets");
 			Assert.Equal((ScenesManager.GScenes.pachinko, PachinkoController.Pachinko.setComplete, 0), (ScenesManager.Instance.currentScene, PachinkoController.FORCEMODE, (int)CoinBank.COINCHINKOTICKETS));
@@ -140,7 +140,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { "Unlock your first character with coins" }, Teasers().Select(Label));
 			Tap("Unlock");
 			Assert.Equal(GuiOverlayWindowManager.Panel.notEnoughCoins, GuiOverlayWindowManager.Instance.currentPanel);
-			Run("press CoinBank DebugAddCoins");
+			CoinBank.Instance.DebugAddCoins();
 			Tap("Unlock");
 			Assert.Equal(ScenesManager.GScenes.singleReveal, ScenesManager.Instance.currentScene);
 			Assert.Empty(Debug.errors);
@@ -164,15 +164,16 @@ namespace Game.Tests
 		[Fact]
 		public void APremiumContinueCostsFiveTicketsAndATradeInUpgradeCostsMoreCoinsEachTime()
 		{
-			OptionsManager.isPremiumVersion = true;
+			Persistence.PREMIUM = true;
 			Boot();
 			GameOver(0);
 			Teasers();
-			Run("press CoinBank DebugAddTickets");
+			CoinBank.Instance.DebugAddTickets();
 			Run("press Control ButtonStartGame");
 			for (int f = 0; f < 60 * 60 && (Control.Instance == null || !Control.Instance.isWaitingContinue); f++) Run("frames 1");
 			Run("press GUIButtonTicketsContinue DoClick");
 			Assert.Equal((Control.State.gameplay, 1, 0), (Control.Instance.mode, Control.Instance.currentPlayers, (int)CoinBank.COINCHINKOTICKETS));
+			Persistence.PREMIUM = false;
 
 			CoinBank bank = CoinBank.Instance;
 			CoinBank.COINS = 400;

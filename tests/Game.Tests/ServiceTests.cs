@@ -63,6 +63,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void ASavedPremiumKeyStartsTheFreeBuildAndAPressedPurchaseCallbackIsRefused()
+		{
+			PlayerPrefs.SetInt(OptionsManager.premiumVersionKey, 1);
+			Boot();
+			Assert.True(!Persistence.PREMIUM && Control.Instance.ticketManager == null);
+			Go("ToCardCollection");
+			int owned = Owned;
+			Run("press CardSet PurchaseSucceeded true");
+			Assert.Equal((owned, ScenesManager.GScenes.cardCollection), (Owned, ScenesManager.Instance.currentScene));
+		}
+
+		[Fact]
 		public void WithNoVideoAdTheContinueMissionSkipAndDoubleCoinsTakeTheirNoVideoPathsAndNoInterstitialShows()
 		{
 			PlayerPrefs.SetInt("missions.fixedIndex", 5);
@@ -84,7 +96,7 @@ namespace Game.Tests
 			Assert.Contains("FreeCoinchinkoShown", Events);
 			Assert.DoesNotContain("DoubleRunCoinsAdTeaserShown", Events);
 
-			Run("press CoinBank DebugAddCoins");
+			CoinBank.Instance.DebugAddCoins();
 			Go("ToSingleReveal");
 			Run("press RevealCard RevealClick");
 			Run("frames 120");
