@@ -51,6 +51,7 @@ public class UM_InAppPurchaseManager
 			result.ResponceCode = 0;
 			owned.Add(id);
 		}
+		UnityEngine.Debug.Log("Store: " + id + (result.isSuccess ? " bought" : " not bought (unpaid)"));
 		new UnityEngine.GameObject("(store purchase dialog)").AddComponent<Dialog>().answer = () => { if (OnPurchaseFinished != null) OnPurchaseFinished(result); };
 	}
 

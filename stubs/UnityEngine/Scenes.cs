@@ -54,7 +54,7 @@ namespace UnityEngine
 		public static int targetFrameRate = -1;
 		public static bool runInBackground;
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
-		public static NetworkReachability internetReachability = NetworkReachability.NotReachable;
+		public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName => Engine.activeScene;
 		[Obsolete("Use SceneManager.LoadScene")]
 		public static void LoadLevel(string name) { SceneManager.LoadScene(name); }

@@ -83,7 +83,6 @@ namespace Game.Tests
 		public void ASetPurchaseAnsweredUnpaidLeavesTheSetLockedAndACompleteSetsRewardIsClaimedOnce()
 		{
 			Boot();
-			Persistence.internetReachable = true;
 			Go("ToCardCollection");
 			CardSet farmers = PlaceCardSets.cardSetList[1];
 			Assert.True(farmers.buyButton.activeSelf && !farmers.rewardButton.activeSelf);
