@@ -56,6 +56,8 @@ public class PlayerController : MonoBehaviour {
 		jumpCut = false;
 		rb.useGravity = true;
 		rb.velocity = new Vector3(0, jumpSpeed, 0);
+		// The jump is the one action every class has: for a skills class it counts as the class's action.
+		if(CharacterClassData.characterClasses[pID.avt[0]].type == CharacterClassDataSet.CharacterClassType.skills) StatisticsManager.statsObject.classActions[pID.avt[0]]++;
 		if(InGameBubbleManager.Instance != null) InGameBubbleManager.Instance.PlayerAction(InGameBubbleManager.ActionType.jump, playerNum);
 	}
 

@@ -164,6 +164,23 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheSuperpowerPanelOfTheSkillsClassChickensClosesAfterThreeJumps()
+		{
+			BootSaved();
+			StartRun();
+			GameObject panel = GUIIncidentPanel.Instance.incidentPanel;
+			for (int f = 0; f < 60 * 60 && !panel.activeSelf; f++) Run(Start.GameScenes.JumpIn() == 0 ? "key Space" : "frames 1");
+			Assert.Equal(("Superpower training!", 3), (GUIIncidentPanel.Instance.title.text, Control.wave));
+			// Player 1 hops whenever it stands: the third hop closes the panel.
+			PlayerController first = CreatePlayers.Instance.playersList[0].myPlayerController;
+			int hops = 0;
+			for (int f = 0; f < 60 * 10 && panel.activeSelf; f++)
+				if (first.grounded) { Run("key Alpha1"); hops++; } else Run("frames 1");
+			Assert.Equal((3, false), (hops, panel.activeSelf));
+			Assert.Empty(Debug.errors);
+		}
+
+		[Fact]
 		public void TheMultipleCharactersTutorialLeadsThroughTheModeSelection()
 		{
 			BootSaved();
