@@ -68,7 +68,7 @@ namespace Start
 			HoopGame hoop = UnityEngine.Object.FindObjectOfType<HoopGame>();
 			BoxCollider ring = hoop.gameObject.AddComponent<BoxCollider>();
 			ring.isTrigger = true;
-			ring.center = new Vector3(0, 4.5f, 0);
+			ring.center = new Vector3(0, 2.5f, 0);
 			ring.size = new Vector3(1, 1, 12);
 			Child(hoop, "hoop").SetActive(false);
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The basketball hoop (the hoop object plus a trigger on this object). It is shown while
-/// the basketball mode runs; every player body that drops through it scores one point for its
+/// the basketball mode runs; every live player body that drops through it scores one point for its
 /// player.
 /// </summary>
 public class HoopGame : MonoBehaviour {
@@ -29,7 +29,7 @@ public class HoopGame : MonoBehaviour {
 
 	void OnTriggerEnter(Collider col) {
 		PlayerIdentifier player = col.GetComponent<PlayerIdentifier>();
-		if(player == null || !hoop.activeSelf || Control.Instance.mode != Control.State.gameplay) return;
+		if(player == null || player.myPlayerController.dead || col.attachedRigidbody.velocity.y >= 0 || !hoop.activeSelf || Control.Instance.mode != Control.State.gameplay) return;
 		GameRoundsManager.PLAYERSCORE[player.myPlayerNum]++;
 		ScoreDisplayManager.Instance.BroadcastMessage("SetScores", SendMessageOptions.DontRequireReceiver);
 	}

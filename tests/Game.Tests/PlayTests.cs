@@ -50,12 +50,13 @@ namespace Game.Tests
 				Assert.Equal(mode, GameRoundsManager.scoreMode);
 				int caught = StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.coin];
 				StartRun();
-				// Player 2 never hops; player 1 hops the walls up to the mode's wave (into the hoop in basketball).
-				if (mode == Modes.basketball) Hop(0);
+				// Player 2 never hops; player 1 hops the walls up to the mode's wave. In basketball player 1's held hop drops
+				// back through the hoop and scores, player 2's short hop only rises into it.
+				if (mode == Modes.basketball) { EngineHost.SetKey(KeyCode.Alpha1, true); Run("hold Alpha2 5"); Hop(0); }
 				Play(mode == Modes.coinCupTeam ? 3 : mode == Modes.peopleSnatchTeam ? 5 : 1, () => false, 0);
 				int[] s = C.gameMode.teamMode ? GameRoundsManager.TEAMSCORE : GameRoundsManager.PLAYERSCORE;
 				int first = mode == Modes.coinCupTeam ? StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.coin] - caught : mode == Modes.peopleSnatchTeam ? 5 : 1;
-				Assert.Equal((mode, mode == Modes.basketball ? s[0] : first, 0, Control.State.gameover), (mode, s[0], s[1], C.mode));
+				Assert.Equal((mode, first, 0, Control.State.gameover), (mode, s[0], s[1], C.mode));
 				Assert.Equal(mode == Modes.peopleSnatchTeam ? GameRoundsManager.StatusType.gameOver : mode == Modes.basketball ? GameRoundsManager.StatusType.none : GameRoundsManager.StatusType.roundOver, GameRoundsManager.roundEndStatus);
 				if (mode == Modes.basketball || mode == Modes.peopleSnatchTeam)
 					Assert.Contains(mode == Modes.basketball ? "Player 1 " : " Left ", GuiMultiplayerEndMessages.Instance.description.text);
