@@ -78,7 +78,7 @@ namespace Start
 			Add("beat", Enviro(EnvironmentManager.Type.swipeScene).transform, typeof(_g_Entity)).Get<_g_Entity>().myPitch = 0.8f;
 		}
 
-		/// <summary>What a person sees of the run: the mode's scores and end panel, the weather, the power-up, the letters, an incident.</summary>
+		/// <summary>What a person sees of the run: the mode's scores and end panel, the weather, the power-up, the letters, an incident, the sounds.</summary>
 		static IEnumerable<string> PlayState()
 		{
 			GameMode mode = Control.Instance.gameMode;
@@ -89,19 +89,7 @@ namespace Start
 			yield return "weather: " + EnvironmentManager.Instance.currentEnvironment + "   power-up: " + PowerupManager.CURRENTPOWERUP
 				+ "   chicken letters: " + CHICKENManager.Instance.collectedCharacters.Sum() + "/7" + (CHICKENManager.CHICKENPOWER ? " (chicken power!)" : "");
 			if (GUIIncidentPanel.Instance.incidentPanel.activeSelf) yield return "incident: " + GUIIncidentPanel.Instance.title.text + " " + GUIIncidentPanel.Instance.subline.text;
-		}
-	}
-
-	/// <summary>
-	/// The swipe scene's players: as its weather comes up, every player gets its swipe control (whose Init turns the
-	/// weather to the swipe scene again, and so reaches here once more for the players still without one).
-	/// </summary>
-	public class SwipeSceneControls : MonoBehaviour
-	{
-		void StartWeatherFX()
-		{
-			foreach (PlayerIdentifier p in CreatePlayers.Instance.playersList)
-				if (p != null && p.GetComponent<PlayerSwipeController>() == null) p.gameObject.AddComponent<PlayerSwipeController>().Init(p);
+			yield return "sounds played: " + SoundManager.Instance.soundsPlayed + (SoundManager.Instance.soundsPlayed > 0 ? ", the last " + SoundManager.Instance.lastPlayed + " at pitch " + SoundManager.Instance.lastPitch : "");
 		}
 	}
 }

@@ -27,6 +27,8 @@ public class PlayerSwipeController : MonoBehaviour
 
     private int controllerType = 2;
 
+    private RigidbodyConstraints constraints;
+
     private Vector3 firstTouchPos = new Vector3(0f, 0f, 0f);
 
     public void Init(PlayerIdentifier _pID)
@@ -39,6 +41,7 @@ public class PlayerSwipeController : MonoBehaviour
         this.trans = base.transform;
         base.GetComponent<BoxCollider>().material = MaterialProvider.Instance.iceMaterial;
         // X is frozen, so the piece can only slide along z.
+        this.constraints = this.rb.constraints;
         this.rb.constraints = (RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation);
     }
 
@@ -50,8 +53,9 @@ public class PlayerSwipeController : MonoBehaviour
     private void OnDestroy()
     {
         Debug.Log("Destroy PlayerSwipeController");
-        // Clears the ice material so it does not persist after this component is removed.
+        // Clears the ice material and gives back the body's constraints, so neither persists after this component is removed.
         base.GetComponent<BoxCollider>().material = null;
+        this.rb.constraints = this.constraints;
     }
 
     private void FixedUpdate()

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// The beat clock on "!SOUND": sixteenth steps at bpm. Registered entities get StepUpdate shortly
+/// The beat clock on "!SOUND": sixteenth steps at bpm. Registered entities that are active and enabled get StepUpdate shortly
 /// before each step (lookAhead seconds), with the time left until it (offset) and the step number,
 /// so they can schedule their sounds on the beat.
 /// </summary>
@@ -24,7 +24,7 @@ public class StepSequencer : MonoBehaviour {
 		if(nextStepTime < 0) nextStepTime = Time.unscaledTime + stepTime;
 		while(nextStepTime - Time.unscaledTime <= lookAhead) {
 			float offset = Mathf.Max(0, nextStepTime - Time.unscaledTime);
-			foreach(iEntity e in entities.ToArray()) e.StepUpdate(offset, step);
+			foreach(iEntity e in entities.ToArray()) if(((MonoBehaviour)e).isActiveAndEnabled) e.StepUpdate(offset, step);
 			step++;
 			nextStepTime += stepTime;
 		}

@@ -187,6 +187,15 @@ namespace Game.Tests
 			}
 			Assert.Matches("^(HH11 ){0,3}(BD0.82 (HH11 ){3})+(BD0.82 (HH11 ){0,2})?$", beat);
 			Assert.InRange(beat.Split(' ').Length, 16, 18);
+
+			// In another weather the finger slides nobody and the beat is still.
+			Run("press EnvironmentManager HardSetWeather watery");
+			Run("frames 10");
+			string Row() => string.Join(" ", CreatePlayers.Instance.playersList.Select(p => p.transform.position.z)) + " " + SoundManager.Instance.soundsPlayed;
+			string row = Row();
+			EngineHost.SetTouch(Ground(2));
+			Run("frames 60");
+			Assert.Equal(row, Row());
 			Assert.Empty(Debug.errors);
 		}
 
