@@ -34,14 +34,19 @@ public class GUIModeMenuManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Steps by step (+1 or -1) to the next score type and makes it the game's mode, with fresh
-	/// scores.
+	/// Steps by step (+1 or -1) to the next unlocked score type (at most one round; highscoreRun is
+	/// never locked) and makes it the game's mode, with fresh scores.
 	/// </summary>
 	public void NextMode(int step)
 	{
 		int n = Enum.GetValues(typeof(GameRoundsManager.ScoreType)).Length;
-		GameRoundsManager.scoreMode = (GameRoundsManager.ScoreType)((((int)GameRoundsManager.scoreMode + step) % n + n) % n);
-		GameRoundsManager.roundEndStatus = GameRoundsManager.StatusType.none;
-		Control.Instance.SetGameMode();
+		for (int i = 0; i < n; i++)
+		{
+			GameRoundsManager.scoreMode = (GameRoundsManager.ScoreType)((((int)GameRoundsManager.scoreMode + step) % n + n) % n);
+			GameRoundsManager.roundEndStatus = GameRoundsManager.StatusType.none;
+			Control.Instance.SetGameMode();
+			if (Control.Instance.gameMode.CheckLockCondition() == string.Empty)
+				break;
+		}
 	}
 }

@@ -39,6 +39,7 @@ namespace Game.Tests
 		[Fact]
 		public void EachGameModeIsChosenInTheMenuAndPlayedToItsRoundOrGameEndWithItsScoring()
 		{
+			PlayerPrefs.SetInt("xp.level", 19);
 			Boot();
 			CharacterBank.Instance.UnlockCardSet(0);
 			Players(4);
@@ -192,6 +193,7 @@ namespace Game.Tests
 		[Fact]
 		public void InTheFaithCupAFallenPlayerComesBackAtTheWaveEndOnlyWhileATeammateLives()
 		{
+			PlayerPrefs.SetInt("xp.level", 19);
 			Boot();
 			CharacterBank.Instance.UnlockCardSet(0);
 			Run("press GUIModeMenuManager NextMode " + (int)Modes.wavesCupTeamFaith);

@@ -253,6 +253,10 @@ namespace Game.Tests
 		{
 			BootPlayed();
 			GUIModeMenuManager menu = GUIModeMenuManager.Instance;
+			// At XP level 1 only the highscore run is unlocked: the menu steps round to it.
+			Run("press GUIModeMenuManager NextMode 1");
+			Assert.Equal(GameRoundsManager.ScoreType.highscoreRun, Control.Instance.scoreMode);
+			XPLevelManager.XPLevel = 8;
 			Run("press GUIModeMenuManager NextMode 2");
 			Assert.Equal((GameRoundsManager.ScoreType.coinCupTeam, "Coin cup teams"), (Control.Instance.scoreMode, menu.headline.text));
 			Run("press GUIModeMenuManager NextMode -2");
