@@ -48,7 +48,7 @@ namespace Start
 			Add("EventSystem", null, typeof(UnityEngine.EventSystems.EventSystem), typeof(CurrentSelectable));
 		}
 
-		/// <summary>The screen's turn and camera, the options' values, the pause, the mode menu's texts.</summary>
+		/// <summary>The screen's turn and camera, the options' values, the pause, the mode menu's texts, an open message panel.</summary>
 		static System.Collections.Generic.IEnumerable<string> ScreenState(ScenesManager sm)
 		{
 			yield return "display: " + Screen.width + "x" + Screen.height + (ScreenOrientationManager.Instance.isPortrait ? " portrait" : " landscape")
@@ -59,6 +59,8 @@ namespace Start
 			if (GUIGamePause.Instance.isPaused) yield return "paused, the missions shown: resume with press GUIGamePause PauseGame false";
 			if (GUIModeMenuManager.Instance != null && sm.currentScene == ScenesManager.GScenes.game && (Control.Instance.mode == Control.State.startscreen || Control.Instance.mode == Control.State.modeSelection))
 				yield return "mode menu: " + GUIModeMenuManager.Instance.headline.text + ": " + GUIModeMenuManager.Instance.description.text;
+			GuiOverlayWindowManager ow = GuiOverlayWindowManager.Instance;
+			if (ow.window.activeSelf && ow.currentPanel == GuiOverlayWindowManager.Panel.generic) yield return "panel: " + ow.genericTitle.text + " " + ow.genericMessage.text;
 		}
 	}
 }

@@ -52,6 +52,7 @@ public class CharacterBank : MonoBehaviour {
 		lastCard = new int[] { c, avt[1] };
 		CharacterClassData.Instance.CountClassAvatars();
 		CharacterClassData.Instance.SaveOwned();
+		OverlayOptionsManager.CharacterUnlocked();
 	}
 
 	/// <summary>

@@ -119,10 +119,13 @@ namespace Game.Tests
 			Go("ToSingleReveal");
 			var three = On<RevealCard>(S.singleReveal);
 			Assert.True(three.Length == 3 && three.All(c => c.avt[0] == 14 && !c.wasRevealed));
+			Unlock(14, three[0].avt[1]);
 			Run("press RevealCard RevealClick");
-			Run("frames 40");
-			Assert.Equal((100, 1, true), ((int)CoinBank.COINS, Owned(14, three[0].avt[1]), three[0].GetComponent<RevealControl>().revealed));
+			Run("frames 130");
+			Assert.Equal((100, 2, true), ((int)CoinBank.COINS, Owned(14, three[0].avt[1]), three[0].GetComponent<RevealControl>().revealed));
 			Assert.True(three.Skip(1).All(c => c.GetComponent<RevealControl>().removed && !c.GetComponent<RevealControl>().revealed));
+			// The card bought was a second copy: the character-unlocked panel tells of the first duplicate.
+			Assert.Equal("A duplicate!", GuiOverlayWindowManager.Instance.genericTitle.text);
 
 			Unlock(31, 0);
 			Unlock(31, 0);
