@@ -7,12 +7,14 @@ namespace Start
 	public static partial class GameScenes
 	{
 		/// <summary>
-		/// Services: the launch-notification listener beside the other services, the seasonal gift's manager on
+		/// Services: the launch-notification listener on its own object, the seasonal gift's manager on
 		/// its own object (it removes itself once the gift is offered or was redeemed), the start screen's tip bubble.
 		/// </summary>
 		static partial void BuildServiceContent()
 		{
-			GameObject.Find("Services").AddComponent<NotificationLaunchListener>();
+			// After the scene start, so its Start follows Control's Awake (in Unity every Awake runs before any Start)
+			// and reads the comments lock that a first start's onboarding sets there.
+			Add("NotificationLaunchListener", null, typeof(NotificationLaunchListener));
 			Add("SeasonalRewardManager", null, typeof(SeasonalRewardManager));
 			// The start screen's tip bubble, hidden until StartScreenTipManager shows a queued tip (the launch notification's) in it.
 			StartScreenTipManager tips = GScreen(ScenesManager.GScenes.gameGui).GetComponentInChildren<StartScreenTipManager>(true);

@@ -46,11 +46,12 @@ public class TutorialManager : MonoBehaviour
 
 	/// <summary>
 	/// On a first start (onboarding not done, no game started) the onboarding blocks other popups
-	/// at once, and the jumping tutorial is asked to begin on the next frame, after the scene is ready.
+	/// and locks the comments at once, and the jumping tutorial is asked to begin on the next frame,
+	/// after the scene is ready.
 	/// </summary>
 	public void GameReady()
 	{
-		onBoardingBlock = startOnboarding = !TutorialIsDone(Tutorial.Jumping) && StatisticsManager.statsObject.totalGamesStarted == 0;
+		commentsLock = onBoardingBlock = startOnboarding = !TutorialIsDone(Tutorial.Jumping) && StatisticsManager.statsObject.totalGamesStarted == 0;
 		foreach (TutorialBaseClass t in GetComponentsInChildren<TutorialBaseClass>()) {
 			t.GameReady();
 		}

@@ -57,9 +57,11 @@ namespace Game.Tests
 			Onboard();
 			Assert.True(TutorialManager.Instance.TutorialIsDone(TutorialManager.Tutorial.Jumping) && TutorialManager.onBoardingRun && !TutorialManager.onBoardingBlock);
 			Assert.True(GUIGame.Instance.startScreenGroup.activeSelf && !ScenesManager.BACKBLOCK && !TutorialManager.Instance.GetCommentsLock());
+			// The returning player's tip waits for a second start.
+			Assert.False(Object.FindObjectOfType<StartScreenTipManager>().bubble.activeSelf);
 			Assert.Empty(Debug.errors);
 			Restart();
-			Assert.False(TutorialManager.onBoardingBlock);
+			Assert.True(!TutorialManager.onBoardingBlock && Object.FindObjectOfType<StartScreenTipManager>().bubble.activeSelf);
 		}
 
 		[Fact]
