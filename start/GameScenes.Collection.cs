@@ -27,6 +27,9 @@ namespace Start
 			set.buyButton.Get<CardSetBuyButton>().rootGo = set.buyButton;
 			set.buyButton.Get<CardSetBuyButton>().pricing = Add("pricing", set.buyButton.transform, typeof(TextMeshProUGUI)).Get<TextMeshProUGUI>();
 			SceneFill.Fill(set, room.transform);
+			// A room is a kinematic body with a box the size of the room, which the trigger at the view's middle meets.
+			room.AddComponent<Rigidbody>().isKinematic = true;
+			room.AddComponent<BoxCollider>().size = new Vector3(1000, 480, 1000);
 
 			// The rooms scroll in a ScrollRect; PlaceCardSets is its content, one room per class, top to bottom.
 			GameObject scroll = Add("ScrollView", collection.transform, typeof(RectTransform), typeof(ScrollRect), typeof(RectTransScaler));
@@ -37,6 +40,14 @@ namespace Start
 			place.showOrder = Enum.GetNames(typeof(MaterialProvider.AVATARGROUPS));
 			scroll.Get<RectTransScaler>().myScrollRect = scroll.Get<ScrollRect>();
 			scroll.Get<RectTransScaler>().scrollPanel = (RectTransform)place.transform;
+			// The trigger tagged "Finish" across the middle of the view (1080 high, the content hanging from its top):
+			// the room that meets it shows a comment bubble (CardSet.OnTriggerEnter).
+			GameObject middle = Add("middle", scroll.transform, typeof(BoxCollider));
+			middle.tag = "Finish";
+			middle.transform.localPosition = new Vector3(0, -540, 0);
+			middle.Get<BoxCollider>().isTrigger = true;
+			middle.Get<BoxCollider>().size = new Vector3(1000, 100, 1000);
+			scroll.Get<RectTransScaler>().myCollider = middle;
 
 			GuiCardCollection gui = collection.Get<GuiCardCollection>();
 			CardDetailMain detail = Child(gui, "detailPanel", typeof(CardDetailMain)).Get<CardDetailMain>();
@@ -110,7 +121,7 @@ namespace Start
 			}
 		}
 
-		/// <summary>What the collection and reveal screens show: the detail card, or the cards on a reveal screen.</summary>
+		/// <summary>What the collection and reveal screens show: the detail card, or the cards on a reveal screen; the collection's comment bubble.</summary>
 		static IEnumerable<string> CollectionState(ScenesManager.GScenes screen)
 		{
 			if (screen == ScenesManager.GScenes.cardCollection && PlaceCardSets.cardSetList != null)
@@ -123,6 +134,8 @@ namespace Start
 					+ (c.buyButtonCoins.gameObject.activeSelf ? ", buy for " + CoinBank.Instance.IndividualCardCoinPrice(c.avt[0]) + " coins" : "");
 			RandomDouble d = GScreen(screen).GetComponentInChildren<RandomDouble>();
 			if (d != null) yield return "double: " + d.myClassName.text + " " + d.myCardChar.text;
+			if (screen == ScenesManager.GScenes.cardCollection && GuiCardCollection.Instance?.collectionBubble.activeInHierarchy == true)
+				yield return "bubble in the " + CharacterClassData.characterClasses[GuiCardCollection.Instance.collectionBubble.GetComponentInParent<CardSet>().characterClass].className + " room: " + GuiCardCollection.Instance.collectionBubbleText.text;
 		}
 	}
 }
