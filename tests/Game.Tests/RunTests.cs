@@ -13,14 +13,14 @@ namespace Game.Tests
 			for (int f = 0; f < 300 && Control.Instance.mode != Control.State.gameplay; f++) Run("frames 1");
 		}
 
-		/// <summary>Jumps each wall (Space at the moment the start's state names) while the wave count is at most lastWave, then stands still until the player dies.</summary>
+		/// <summary>Jumps each wall (a held Space at the moment the start's state names) while the wave count is at most lastWave, then stands still until the player dies.</summary>
 		static float Play(int lastWave)
 		{
 			float fastest = 0;
 			for (int f = 0; f < 60 * 120 && Control.Instance.mode == Control.State.gameplay && !(Control.Instance.isWaitingContinue && Time.timeScale < 1); f++)
 			{
 				fastest = Mathf.Max(fastest, Control.WAVESPEED.x);
-				Run(Control.wave <= lastWave && Start.GameScenes.JumpIn() == 0 ? "key Space" : "frames 1");
+				Run(Control.wave <= lastWave && Start.GameScenes.JumpIn() == 0 ? "hold Space 20" : "frames 1");
 			}
 			return fastest;
 		}
