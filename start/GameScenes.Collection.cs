@@ -113,6 +113,8 @@ namespace Start
 		/// <summary>What the collection and reveal screens show: the detail card, or the cards on a reveal screen.</summary>
 		static IEnumerable<string> CollectionState(ScenesManager.GScenes screen)
 		{
+			// The collection screen is still off at the start of the move to it.
+			if (screen == ScenesManager.GScenes.cardCollection && GuiCardCollection.Instance == null) yield break;
 			if (screen == ScenesManager.GScenes.cardCollection && PlaceCardSets.cardSetList != null)
 				yield return "rooms: " + PlaceCardSets.cardSetList.Count + "   cards owned: " + CharacterClassData.Instance.totalUniqueCharacters + " of " + CharacterClassData.Instance.totalPossibleCharacters;
 			if (screen > ScenesManager.GScenes.fullSetReveal) yield break;
