@@ -40,7 +40,7 @@ namespace Start
 				any = true;
 				if (line.Trim() == "quit") break;
 				try { Run(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
-				catch (Exception e) { Console.WriteLine("? " + e.Message); }
+				catch (Exception e) { Console.WriteLine("? " + (e is TargetInvocationException t ? t.InnerException : e).Message); }
 			}
 			if (!any)
 			{
