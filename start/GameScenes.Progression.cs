@@ -61,7 +61,7 @@ namespace Start
 			PoolHelper.Instance.newHighlight = sign.transform;
 		}
 
-		/// <summary>The missions, the XP level, and what a player says (the onboarding talks through the players).</summary>
+		/// <summary>The missions, the XP level, what a player says (the onboarding talks through the players), and while they show: the level-up sequence, the wave announce, the new-obstacle sign.</summary>
 		static IEnumerable<string> ProgressionState()
 		{
 			if (MissionManager.Instance == null || MissionManager.Instance.missionList == null) yield break;
@@ -71,6 +71,17 @@ namespace Start
 			if (bubble != null && bubble.currentPlayer >= 0) yield return "player " + bubble.currentPlayer + " says: " + bubble.currentText;
 			TutorialCoinController coins = Object.FindObjectOfType<TutorialCoinController>();
 			if (coins != null && TutorialManager.onBoardingBlock) yield return "coins over the players: " + coins.coinsHit + " of 2 caught";
+			// After a run: the typed line or the completed mission, the gauge, the level-up panel.
+			GUILevelUpSequence seq = GUILevelUpSequence.Instance;
+			if (seq != null && seq.levelUpPanel.activeInHierarchy)
+				yield return "after the run: " + (seq.typeAni.activeSelf && seq.tm.text.Length > 0 ? System.Text.RegularExpressions.Regex.Replace(seq.tm.text, "<[^>]*>", "") + "   " : "")
+					+ (seq.missionAttachAni.activeSelf ? "mission done: " + seq.missionAttachAni.GetComponentInChildren<TextMeshProUGUI>().text + "   " : "")
+					+ "xp " + seq.numbers.text + "   level " + seq.typeCurrent.text + (seq.levelUpArrow.activeSelf ? " (levelled up)" : "");
+			if (seq != null && seq.xpUpPanel.activeInHierarchy) yield return "level up to " + (int)XPLevelManager.XPLevel + ": close with press GUILevelUpSequence HideXPUpPanel";
+			GuiWaveAnnounce announce = Object.FindObjectOfType<GuiWaveAnnounce>();
+			if (announce != null && announce.announce.activeInHierarchy) yield return "wave " + announce.waveText.text + " announced: " + announce.GetComponentInChildren<AnnounceUnlock>().GetComponent<TextMeshProUGUI>().text;
+			foreach (GUIInGameNewUnlock sign in Object.FindObjectsOfType<GUIInGameNewUnlock>())
+				if (sign.go.activeInHierarchy) yield return "new obstacle sign on the wave " + (CreatePlayers.Instance.transform.position.x - sign.transform.position.x).ToString("0") + " units away";
 		}
 
 		/// <summary>An animation whose end calls GUILevelUpSequence.AniDone, as the scene's inspector wires it.</summary>

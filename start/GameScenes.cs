@@ -34,7 +34,7 @@ namespace Start
 			ScenesManager sm = ScenesManager.Instance;
 			GuiOverlayWindowManager ow = GuiOverlayWindowManager.Instance;
 			yield return "screen: " + (sm != null ? sm.currentScene.ToString() : "-") + (TransitionManager.Instance != null && TransitionManager.Instance.IsTransitioning() ? " (transition)" : "")
-				+ "   overlay: " + (ow != null && ow.panelActive ? ow.currentPanel.ToString() : "none");
+				+ "   overlay: " + (ow != null && ow.panelActive && ow.window.activeSelf ? ow.currentPanel.ToString() : "none");
 			yield return "mode: " + c.mode + "   game mode: " + GameRoundsManager.scoreMode + "   players: " + Control.PLAYERS
 				+ "   alive: " + (c.mode == Control.State.startscreen ? CreatePlayers.Instance.playersList.Count : c.currentPlayers);
 			yield return "wave: " + Control.wave + "   speed: " + Control.WAVESPEED.x.ToString("0.#") + "   time scale: " + Time.timeScale
