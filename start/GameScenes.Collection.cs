@@ -136,7 +136,7 @@ namespace Start
 					+ (c.buyButtonCoins.gameObject.activeSelf ? ", buy for " + CoinBank.Instance.IndividualCardCoinPrice(c.avt[0]) + " coins" : "");
 			RandomDouble d = GScreen(screen).GetComponentInChildren<RandomDouble>();
 			if (d != null) yield return "double: " + d.myClassName.text + " " + d.myCardChar.text;
-			if (screen == ScenesManager.GScenes.cardCollection && GuiCardCollection.Instance?.collectionBubble.activeInHierarchy == true)
+			if (screen == ScenesManager.GScenes.cardCollection && GuiCardCollection.Instance.collectionBubble.activeInHierarchy)
 				yield return "bubble in the " + CharacterClassData.characterClasses[GuiCardCollection.Instance.collectionBubble.GetComponentInParent<CardSet>().characterClass].className + " room: " + GuiCardCollection.Instance.collectionBubbleText.text;
 		}
 	}

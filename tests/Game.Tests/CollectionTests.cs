@@ -126,6 +126,8 @@ namespace Game.Tests
 			// The card bought was a second copy: the character-unlocked panel tells of the first duplicate.
 			Assert.Equal("A duplicate!", GuiOverlayWindowManager.Instance.genericTitle.text);
 
+			// From here on the one double is a Parcel card.
+			CharacterClassData.characterClasses[14].currentAvailability[three[0].avt[1]] = 1;
 			Unlock(31, 0);
 			Unlock(31, 0);
 			Go("SingleCardRevealToDoublesSelect");
