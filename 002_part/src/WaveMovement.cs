@@ -104,6 +104,9 @@ public class WaveMovement : MonoBehaviour {
 		moving = false;
 		if(rb != null) rb.velocity = Vector3.zero;
 		foreach(SubSpawner s in subSpawners) s.Despawn();
+		// What was spawned onto the wave (an unlock or high score sign) goes back with it.
+		foreach(Transform t in PoolConflictHelper.spawns)
+			if(t != null && t != transform && t.IsChildOf(transform) && PoolManager.Pools["Game"].IsSpawned(t)) PoolManager.Pools["Game"].Despawn(t);
 		if(PoolManager.Pools["Game"].IsSpawned(transform)) PoolManager.Pools["Game"].Despawn(transform);
 	}
 }

@@ -149,13 +149,15 @@ namespace Game.Tests
 			BootSaved();
 			StartRun();
 			GUIInGameNewUnlock sign = null;
-			string status = null;
+			string status = null, wave = null;
 			for (int f = 0; f < 60 * 60 && Control.wave <= 4; f++)
 			{
 				Run(Start.GameScenes.JumpIn() == 0 ? "key Space" : "frames 1");
-				if (sign == null && (sign = Object.FindObjectOfType<GUIInGameNewUnlock>()) != null) status = Object.FindObjectOfType<AnnounceUnlock>().GetComponent<TMPro.TextMeshProUGUI>().text;
+				if (sign == null && (sign = Object.FindObjectOfType<GUIInGameNewUnlock>()) != null) (status, wave) = (Object.FindObjectOfType<AnnounceUnlock>().GetComponent<TMPro.TextMeshProUGUI>().text, sign.transform.parent.name);
 			}
-			Assert.StartsWith("wave 1", sign.transform.parent.name);
+			// The sign goes back to the pool with its wave: the next unlock's wave gets it again.
+			Assert.StartsWith("wave 1", wave);
+			Assert.StartsWith("wave 2", sign.transform.parent.name);
 			Assert.Equal(TranslationManager.GetUITranslation("game_wave_unlock_next") + " 5", status);
 			Play(-1);
 			Restart();
