@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -84,12 +85,18 @@ public class StatisticsManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// End of a run (not of tutorial runs). Control sets the high scores right after this.
+	/// End of a run (not of tutorial runs). Control sets the high scores right after this, so the
+	/// stats are saved at the end of the frame.
 	/// </summary>
 	public void GameResult(int wavesBeaten, int realWavesJumped, int players, int totalWavesAllPlayers) {
 		statsObject.timesPlayed++;
 		statsObject.lastRunMiddled = totalWavesAllPlayers / Math.Max(1, players);
 		statsObject.totalTimePlayedSeconds += Control.inGameTime;
+		StartCoroutine(WriteAtEndOfFrame());
+	}
+
+	IEnumerator WriteAtEndOfFrame() {
+		yield return new WaitForEndOfFrame();
 		WriteGameStats();
 	}
 

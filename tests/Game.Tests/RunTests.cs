@@ -54,6 +54,22 @@ namespace Game.Tests
 			Assert.Equal(5, StatisticsManager.statsObject.highestWaveScore);
 		}
 
+		[Fact]
+		public void TheHighScoreIsKeptWhenTheProgramEndsOnTheResultScreenWithoutQuitting()
+		{
+			Boot();
+			StartRun();
+			Play(1);
+			Run("frames 60");
+			int best = StatisticsManager.statsObject.highestWaveScore;
+			// The program ends on the result screen without quitting, and starts again.
+			EngineHost.Reset();
+			Application.persistentDataPath = saveFolder;
+			Boot();
+			Assert.True(best > 0);
+			Assert.Equal(best, StatisticsManager.statsObject.highestWaveScore);
+		}
+
 		static float Remap(float v, float a, float b, float c, float d) => (v - a) / (b - a) * (d - c) + c;
 
 		[Fact]
