@@ -243,7 +243,9 @@ namespace Start
 			spawner.transform.position = new Vector3(-80, 0, 0);
 			Spawner sp = spawner.GetComponent<Spawner>();
 			sp.obstacles = new GameObject[control.GetComponentInChildren<WaveUnlocks>(true).GetNextUnlockOrder().Count];
-			for (int i = 0; i < sp.obstacles.Length; i++) sp.obstacles[i] = Wave("wave " + i, 1.5f);
+			// The regular props in turn on top; the monolith on the latest obstacle the spawner also draws at random (below the unlock index).
+			PoolHelper.Prop[] props = { PoolHelper.Prop.barricades, PoolHelper.Prop.statues, PoolHelper.Prop.trees, PoolHelper.Prop.donuts, PoolHelper.Prop.presents };
+			for (int i = 0; i < sp.obstacles.Length; i++) sp.obstacles[i] = Wave("wave " + i, 1.5f, i == sp.obstacles.Length - 2 ? PoolHelper.Prop.monolith : props[i % props.Length]);
 			sp.unlockQueue = new System.Collections.Generic.List<int>();
 			Add("SlowCoinsSpawner", spawner.transform, typeof(SlowCoinsSpawner)).GetComponent<SlowCoinsSpawner>().fullCoinWave = CoinWave("fullCoinWave", 4);
 

@@ -209,8 +209,8 @@ namespace Game.Tests
 		public void OneRunMissionsCountWithinARunAndLifetimeMissionsAcrossRuns()
 		{
 			BootSaved(("xp.level", 3), ("missions.slot2.type", "Mission_FIXED2_JumpWaves"),
-				("missions.slot0.type", "Mission_CatchRegularProps"), ("missions.slot0.propID", 3), ("missions.slot0.propAmount", 15),
-				("missions.slot1.type", "Mission_CatchRegularProps_oneRun"), ("missions.slot1.propID", 3), ("missions.slot1.propAmount", 6));
+				("missions.slot0.type", "Mission_CatchRegularProps"), ("missions.slot0.propID", 2), ("missions.slot0.propAmount", 15),
+				("missions.slot1.type", "Mission_CatchRegularProps_oneRun"), ("missions.slot1.propID", 2), ("missions.slot1.propAmount", 6));
 			StartRun();
 			Play(2);
 			Assert.Equal(new[] { "2/15", "2/6", "0/3" }, Progress(3));

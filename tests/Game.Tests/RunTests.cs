@@ -47,11 +47,30 @@ namespace Game.Tests
 			Assert.Equal(5, control.wavesBeaten);
 			Assert.Equal(Remap(6, 0, 30, 35, 110), fastest, 2);
 			Assert.True(CoinBank.COINS > 0 && CoinBank.COINS == StatisticsManager.perRunCoinsCollected);
-			Assert.Equal(5, StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.statues]);
+			// Each wall's prop: barricades on the first walls, then the statues and trees unlocked at waves 2 and 4.
+			int[] hit = StatisticsManager.statsObject.propsHit;
+			Assert.Equal((3, 1, 1), (hit[(int)PoolHelper.Prop.barricades], hit[(int)PoolHelper.Prop.statues], hit[(int)PoolHelper.Prop.trees]));
 			Assert.Empty(Debug.errors);
 
 			Restart();
 			Assert.Equal(5, StatisticsManager.statsObject.highestWaveScore);
+		}
+
+		[Fact]
+		public void TheWallsCarryTheRegularPropsInTurnAndARegularPropMissionCountsItsProp()
+		{
+			PlayerPrefs.SetInt("missions.fixedIndex", 5);
+			Boot();
+			while (!(MissionManager.Instance.missionList[0] is Mission_CatchRegularProps)) MissionManager.Instance.SkipMission(0);
+			MissionBase mission = MissionManager.Instance.missionList[0];
+			StartRun();
+			// Fifteen walls, each jumped with a held jump.
+			for (int f = 0; f < 60 * 120 && Control.wave < 15 && Control.Instance.mode == Control.State.gameplay; f++)
+				Run(Start.GameScenes.JumpIn() == 0 ? "hold Space 20" : "frames 1");
+			int[] hit = StatisticsManager.statsObject.propsHit;
+			Assert.True(new[] { 2, 3, 4, 6, 27 }.Count(p => hit[p] > 0) >= 4);
+			Assert.True(mission.current > 0 && mission.current == hit[mission.propID]);
+			Assert.Empty(Debug.errors);
 		}
 
 		[Fact]
