@@ -165,7 +165,7 @@ namespace Start
 			GameObject scores = Add("ScoreDisplayManager", canvas, typeof(ScoreDisplayManager));
 			var displays = new GameObject[3];
 			for (int i = 0; i < 3; i++) displays[i] = Add("display " + (ScoreDisplayManager.ScoreModes)i, scores.transform, typeof(DG.Tweening.DOTweenAnimation));
-			displays[2].AddComponent<GUI_cupScores>();
+			ScoreTexts(displays[2], GameRoundsManager.TEAMSCORE.Length);
 			scores.GetComponent<ScoreDisplayManager>().displays = displays;
 			Add("LastWordsBubble", canvas, typeof(LastWordsBubble));
 			Add("InGameBubbleManager", canvas, typeof(InGameBubbleManager));
@@ -178,6 +178,14 @@ namespace Start
 			Add("GUILevelUpSequence", canvas, typeof(GUILevelUpSequence), typeof(NewUpdateTimer));
 			Child(Add("SnailSignManager", canvas, typeof(SnailSignManager)).Get<SnailSignManager>(), "snailSign2", typeof(UnityEngine.UI.Image));
 			Child(Add("TransitionManager", canvas, typeof(TransitionManager)).Get<TransitionManager>(), "fader", typeof(UnityEngine.UI.Image));
+		}
+
+		/// <summary>A score display: its GUI_cupScores with a score text for each slot (player slot or team).</summary>
+		static void ScoreTexts(GameObject display, int slots)
+		{
+			GUI_cupScores d = display.AddComponent<GUI_cupScores>();
+			d.scores = new TMPro.TextMeshProUGUI[slots];
+			for (int i = 0; i < slots; i++) d.scores[i] = Add("score " + i, display.transform, typeof(TMPro.TextMeshProUGUI)).Get<TMPro.TextMeshProUGUI>();
 		}
 
 		/// <summary>The screens ScenesManager switches between: GUIScenes in GScenes order (game is Control's own object).</summary>

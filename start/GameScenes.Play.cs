@@ -61,7 +61,7 @@ namespace Start
 			}
 
 			// The cup display (the cup modes and basketball) shows its scores like the team display; the incident panel waits hidden.
-			ScoreDisplayManager.Instance.displays[(int)ScoreDisplayManager.ScoreModes.cup].AddComponent<GUI_cupScores>();
+			ScoreTexts(ScoreDisplayManager.Instance.displays[(int)ScoreDisplayManager.ScoreModes.cup], GameRoundsManager.PLAYERSCORE.Length);
 			UnityEngine.Object.FindObjectOfType<GUIIncidentPanel>().incidentPanel.SetActive(false);
 
 			// The hoop of the basketball mode: a trigger across the players' row at the height of a jump.
@@ -83,8 +83,10 @@ namespace Start
 		{
 			GameMode mode = Control.Instance.gameMode;
 			GuiMultiplayerEndMessages end = GuiMultiplayerEndMessages.Instance;
+			ScoreDisplayManager sd = ScoreDisplayManager.Instance;
+			GUI_cupScores shown = sd.currentMode == ScoreDisplayManager.ScoreModes.none ? null : sd.displays[(int)sd.currentMode].GetComponent<GUI_cupScores>();
 			if (mode != null && GameRoundsManager.scoreMode != GameRoundsManager.ScoreType.highscoreRun)
-				yield return "scores: " + (mode.teamMode ? "teams " + string.Join(" - ", GameRoundsManager.TEAMSCORE) : "players " + string.Join(" ", GameRoundsManager.PLAYERSCORE.Take(Control.PLAYERS)))
+				yield return "scores: " + (shown == null || !shown.isActiveAndEnabled ? "(no display)" : (mode.teamMode ? "teams " : "players ") + string.Join(mode.teamMode ? " - " : " ", shown.scores.Where(t => t.gameObject.activeSelf).Select(t => t.text)))
 					+ " (" + mode.scoreTarget + " wins)   round: " + GameRoundsManager.roundEndStatus + (end.panel.activeSelf ? "   " + end.title.text + " " + end.description.text + " " + end.countdown.text : "");
 			yield return "weather: " + EnvironmentManager.Instance.currentEnvironment + "   power-up: " + PowerupManager.CURRENTPOWERUP
 				+ "   chicken letters: " + CHICKENManager.Instance.collectedCharacters.Sum() + "/7" + (CHICKENManager.CHICKENPOWER ? " (chicken power!)" : "");
