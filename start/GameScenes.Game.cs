@@ -165,7 +165,7 @@ namespace Start
 			GameObject scores = Add("ScoreDisplayManager", canvas, typeof(ScoreDisplayManager));
 			var displays = new GameObject[3];
 			for (int i = 0; i < 3; i++) displays[i] = Add("display " + (ScoreDisplayManager.ScoreModes)i, scores.transform, typeof(DG.Tweening.DOTweenAnimation));
-			displays[2].AddComponent<GUI_cupScores>();
+			ScoreTexts(displays[2], GameRoundsManager.TEAMSCORE.Length);
 			scores.GetComponent<ScoreDisplayManager>().displays = displays;
 			Add("LastWordsBubble", canvas, typeof(LastWordsBubble));
 			Add("InGameBubbleManager", canvas, typeof(InGameBubbleManager));
@@ -178,6 +178,14 @@ namespace Start
 			Add("GUILevelUpSequence", canvas, typeof(GUILevelUpSequence), typeof(NewUpdateTimer));
 			Child(Add("SnailSignManager", canvas, typeof(SnailSignManager)).Get<SnailSignManager>(), "snailSign2", typeof(UnityEngine.UI.Image));
 			Child(Add("TransitionManager", canvas, typeof(TransitionManager)).Get<TransitionManager>(), "fader", typeof(UnityEngine.UI.Image));
+		}
+
+		/// <summary>A score display: its GUI_cupScores with a score text for each slot (player slot or team).</summary>
+		static void ScoreTexts(GameObject display, int slots)
+		{
+			GUI_cupScores d = display.AddComponent<GUI_cupScores>();
+			d.scores = new TMPro.TextMeshProUGUI[slots];
+			for (int i = 0; i < slots; i++) d.scores[i] = Add("score " + i, display.transform, typeof(TMPro.TextMeshProUGUI)).Get<TMPro.TextMeshProUGUI>();
 		}
 
 		/// <summary>The screens ScenesManager switches between: GUIScenes in GScenes order (game is Control's own object).</summary>
@@ -243,7 +251,9 @@ namespace Start
 			spawner.transform.position = new Vector3(-80, 0, 0);
 			Spawner sp = spawner.GetComponent<Spawner>();
 			sp.obstacles = new GameObject[control.GetComponentInChildren<WaveUnlocks>(true).GetNextUnlockOrder().Count];
-			for (int i = 0; i < sp.obstacles.Length; i++) sp.obstacles[i] = Wave("wave " + i, 1.5f);
+			// The regular props in turn on top; the monolith on the latest obstacle the spawner also draws at random (below the unlock index).
+			PoolHelper.Prop[] props = { PoolHelper.Prop.barricades, PoolHelper.Prop.statues, PoolHelper.Prop.trees, PoolHelper.Prop.donuts, PoolHelper.Prop.presents };
+			for (int i = 0; i < sp.obstacles.Length; i++) sp.obstacles[i] = Wave("wave " + i, 1.5f, i == sp.obstacles.Length - 2 ? PoolHelper.Prop.monolith : props[i % props.Length]);
 			sp.unlockQueue = new System.Collections.Generic.List<int>();
 			Add("SlowCoinsSpawner", spawner.transform, typeof(SlowCoinsSpawner)).GetComponent<SlowCoinsSpawner>().fullCoinWave = CoinWave("fullCoinWave", 4);
 

@@ -151,13 +151,15 @@ namespace Game.Tests
 			BootSaved();
 			StartRun();
 			GUIInGameNewUnlock sign = null;
-			string status = null;
+			string status = null, wave = null;
 			for (int f = 0; f < 60 * 60 && Control.wave <= 4; f++)
 			{
 				Run(Start.GameScenes.JumpIn() == 0 ? "key Space" : "frames 1");
-				if (sign == null && (sign = Object.FindObjectOfType<GUIInGameNewUnlock>()) != null) status = Object.FindObjectOfType<AnnounceUnlock>().GetComponent<TMPro.TextMeshProUGUI>().text;
+				if (sign == null && (sign = Object.FindObjectOfType<GUIInGameNewUnlock>()) != null) (status, wave) = (Object.FindObjectOfType<AnnounceUnlock>().GetComponent<TMPro.TextMeshProUGUI>().text, sign.transform.parent.name);
 			}
-			Assert.StartsWith("wave 1", sign.transform.parent.name);
+			// The sign goes back to the pool with its wave: the next unlock's wave gets it again.
+			Assert.StartsWith("wave 1", wave);
+			Assert.StartsWith("wave 2", sign.transform.parent.name);
 			Assert.Equal(TranslationManager.GetUITranslation("game_wave_unlock_next") + " 5", status);
 			Play(-1);
 			Restart();
@@ -226,8 +228,8 @@ namespace Game.Tests
 		public void OneRunMissionsCountWithinARunAndLifetimeMissionsAcrossRuns()
 		{
 			BootSaved(("xp.level", 3), ("missions.slot2.type", "Mission_FIXED2_JumpWaves"),
-				("missions.slot0.type", "Mission_CatchRegularProps"), ("missions.slot0.propID", 3), ("missions.slot0.propAmount", 15),
-				("missions.slot1.type", "Mission_CatchRegularProps_oneRun"), ("missions.slot1.propID", 3), ("missions.slot1.propAmount", 6));
+				("missions.slot0.type", "Mission_CatchRegularProps"), ("missions.slot0.propID", 2), ("missions.slot0.propAmount", 15),
+				("missions.slot1.type", "Mission_CatchRegularProps_oneRun"), ("missions.slot1.propID", 2), ("missions.slot1.propAmount", 6));
 			StartRun();
 			Play(2);
 			Assert.Equal(new[] { "2/15", "2/6", "0/3" }, Progress(3));
