@@ -42,6 +42,8 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
+			// A premium test's own setting ends with it.
+			Persistence.PREMIUM = false;
 			EngineHost.Reset();
 			if (Directory.Exists(saveFolder)) Directory.Delete(saveFolder, true);
 		}
