@@ -15,7 +15,7 @@ public class CHICKEN_TYPE_RNDM_FLICKER : MonoBehaviour
 		this.counter += Time.deltaTime;
 		if (this.counter >= this.cycleWait)
 		{
-			this.counter = this.cycleWait - this.counter;
+			this.counter -= this.cycleWait;
 			// Range(float, float) includes both ends, so each channel can reach exactly 0 or 1.
 			this.col.r = UnityEngine.Random.Range(0f, 1f);
 			this.col.g = UnityEngine.Random.Range(0f, 1f);

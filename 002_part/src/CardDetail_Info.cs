@@ -126,7 +126,7 @@ public class CardDetail_Info : MonoBehaviour
 			}
 			else
 			{
-				this.tInfo.text = "<color=#FF0000>nothing here at all";
+				this.tInfo.text += "<color=#FF0000>nothing here at all";
 			}
 		}
 		// Regular info replaces tInfo with class text in card colour. Skill classes add the

@@ -312,7 +312,7 @@ public class CardSet : MonoBehaviour {
         // Alpha is forced to 1 so a translucent class colour cannot make the wall see-through.
         storeColor.a = 1;
         if (wallColorImage != null) {
-            superPower.color = new Color(90, 90, 90);
+            superPower.color = new Color32(90, 90, 90, 255);
 
             // The room is greyed when the class is condition-locked or the player owns none of its
             // cards.
@@ -322,7 +322,7 @@ public class CardSet : MonoBehaviour {
 
                 colorGroundStore.a = 1;
                 colorGround.color = colorGroundStore;
-                superPower.color = new Color(110, 110, 110);
+                superPower.color = new Color32(110, 110, 110, 255);
                 superPowerRibbon.color = GuiColorProvider.Instance.unavailableRoomColor;
 
 

@@ -108,14 +108,14 @@ public class CoinBank : MonoBehaviour {
 	public bool CanBuyTradeInIncrease(){
 		// The threshold scales with the number of upgrades already bought, and coins must be
 		// strictly greater than it.
-		if(COINS > GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST*TRADEINSUPGRADED && TRADEINPERCENTAGE <= 100){
+		if(COINS > GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST*TRADEINSUPGRADED && TRADEINPERCENTAGE < 100){
 			return true;
 		}
 		return false;
 	}
 
 	public void BuyTradeInIncrease(){
-		COINS-=GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST;
+		COINS-=GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT_COST*TRADEINSUPGRADED;
 		WriteCoins();
 		TRADEINSUPGRADED++;
 		IncreaseTradeInPercentage(GameSettings.COINSBANK_TRADEINCHANCE_INCREMENT);

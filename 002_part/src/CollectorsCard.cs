@@ -173,12 +173,11 @@ public class CollectorsCard : MonoBehaviour, IPointerClickHandler {
         if (charClass.currentAvailability[avt[1]] == 0) {
             cardColor = GuiColorProvider.Instance.unavailableCardsColor;
             cardAvailable = false;
-        } else if (chargedIcon != null) {
-            if (myClassSet.type == CharacterClassDataSet.CharacterClassType.skills) {
+        } else {
+            if (chargedIcon != null && myClassSet.type == CharacterClassDataSet.CharacterClassType.skills) {
                 chargedIcon.SetActive(true);
             }
-             cardAvailable = true;
-            
+            cardAvailable = true;
         }
         BroadcastMessage("SetColor", cardColor, SendMessageOptions.DontRequireReceiver);
 

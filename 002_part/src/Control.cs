@@ -551,7 +551,7 @@ public class Control : MonoBehaviour {
 					SnailSignManager.Instance.SetSnailSign(false);
 				
 				wavesBeaten	=	obscuredWave;
-				if (wavesBeaten	>	oldHighscore)
+				if (wavesBeaten	>	checkHighScore)
 				{
 					gameMode.NewHighScore();
 				}

@@ -58,8 +58,8 @@ public class EyeColor : MonoBehaviour {
 	}
 	
 	void SetEyes(bool mode){
-		leftEyeLid.enabled = mode;
-		rightEyeLid.enabled = mode;
+		if(leftEyeLid != null) leftEyeLid.enabled = mode;
+		if(rightEyeLid != null) rightEyeLid.enabled = mode;
 	}
 	
 	public void NextBlink(){

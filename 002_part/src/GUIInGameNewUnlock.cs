@@ -35,9 +35,9 @@ public class GUIInGameNewUnlock : MonoBehaviour {
             }
             else
             {
-                // Latches hidden once the players' x is at most removalValue past this object: at
-                // x 100 with 30, any player x up to 130. Only OnEnable clears the latch.
-                if (trans.position.x + removalValue >= CreatePlayers.Instance.transform.position.x)
+                // Latches hidden once this object is removalValue past the players' x: with the
+                // players at 100 and 30, from x 130 on. Only OnEnable clears the latch.
+                if (trans.position.x - removalValue >= CreatePlayers.Instance.transform.position.x)
                 {
                     hideMe = true;
                 }

@@ -72,7 +72,7 @@ public class GUILocalRelativePosition : MonoBehaviour
 
     private void FixedUpdate()
     {
-        if (Control.Instance == null)
+        if (Control.Instance == null || !doPositioning)
             return;
 
         counter++;

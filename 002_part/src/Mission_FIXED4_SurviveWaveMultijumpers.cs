@@ -8,7 +8,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Rewired;
 
 /// <summary>
-/// Fixed mission with a target of 1 and 50 XP.
+/// Fixed mission with a target of 1 and 50 XP: jump a wave in a run of two or more players.
 /// </summary>
 public class Mission_FIXED4_SurviveWaveMultijumpers : MissionBase
 {
@@ -34,12 +34,13 @@ public class Mission_FIXED4_SurviveWaveMultijumpers : MissionBase
 		missionTranslationID = "mission_jump_waves_with_x_jumpers";
 		propAmount = 1;
 		missionXP = 50;
+		oneRunMission = true;
 	}
 	
 	public override int GetLocalValue(){
 		
-		// Reads the same totalCharactersForCoins counter as Mission_FIXED3_NewCharacter.
-		return StatisticsManager.statsObject.totalCharactersForCoins;
+		// Waves of the current run, counted only while more than one player jumps.
+		return Control.PLAYERS > 1 ? Control.Instance.wavesBeaten : 0;
 		
 	}
 

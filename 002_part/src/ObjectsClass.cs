@@ -164,8 +164,7 @@ public class ObjectsClass : MonoBehaviour
 
 	public virtual void CallBeenHit(float chance)
 	{
-		// A hit started here leaves lastCollider null, so the subclasses shown score it for player
-		// -1.
+		// A hit started here leaves lastCollider null, so it scores for player -1.
 		if(GRND.Range(0,1.001f)<chance)
 		{
 			BeenHit(boxCol);	//hmm it does not need to be a cube it just converts to a rigidbody and goes flyy
@@ -232,7 +231,8 @@ public class ObjectsClass : MonoBehaviour
 
 	public virtual void PostBeenHit(Collider col)
 	{
-		hitPlayer = col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum;
+		// lastCollider is set only by a player trigger; any other hit scores for player -1.
+		hitPlayer = lastCollider != null ? col.gameObject.GetComponent<PlayerIdentifier>().myPlayerNum : -1;
 
         // With collectOncePerSpawn off, the base class never registers a collection.
         if (collectOncePerSpawn && !wasCollected)

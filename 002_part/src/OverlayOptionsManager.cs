@@ -112,9 +112,11 @@ public class OverlayOptionsManager {
 
 				GuiOverlayWindowManager.Instance.ShowPanel (GuiOverlayWindowManager.Panel.scoreShare, 2.6f);
 				// Control's PhotoTaken runs when the panel closes. Without the panel, the else
-				// branch calls it straight away so the flow continues.
+				// branches call it straight away so the flow continues.
 				GuiOverlayWindowManager.Instance.SetCloseCallback (Control.Instance.gameObject, "PhotoTaken");
 
+			} else {
+				Control.Instance.gameMode.PhotoTaken();
 			}
 		} else {
 			Control.Instance.gameMode.PhotoTaken();

@@ -97,9 +97,9 @@ public class PachinkoCartAnimationHandler : MonoBehaviour
     {
         if (hit)
         {
-            // Hold time is deltaTime scaled by timeScale again. Once it passes stopTimeMax (1.5 s)
-            // the cart moves even if still held, until the next OnEnable.
-            stoptTimeCounter += Time.deltaTime * Time.timeScale;
+            // Hold time counts in game seconds. Once it passes stopTimeMax (1.5 s) the cart moves
+            // even if still held, until the next OnEnable.
+            stoptTimeCounter += Time.deltaTime;
         }
         if (stoptTimeCounter <= stopTimeMax && hit)
         {

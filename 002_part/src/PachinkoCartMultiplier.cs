@@ -35,7 +35,7 @@ public class PachinkoCartMultiplier : MonoBehaviour
 
     void Awake()
     {
-
+        tm = GetComponentInChildren<TextMeshPro>();
     }
 
     public void MultiplierIncrease()

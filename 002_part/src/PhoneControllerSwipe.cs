@@ -87,8 +87,8 @@ public class PhoneControllerSwipe : MonoBehaviour {
                 changeWait = 0.4f;
             }
 
-            // While hasSwiped is true the direction checks below still run, so the hold timer only
-            // resets the flag.
+            // While hasSwiped is true the direction checks below wait, until the hold timer resets
+            // the flag.
             if (hasSwiped)
             {
                 mouseDownCounter+= Time.deltaTime;
@@ -107,7 +107,7 @@ public class PhoneControllerSwipe : MonoBehaviour {
             mouseDown = false;
         }
          
-        if (mouseDown == true)
+        if (mouseDown == true && !hasSwiped)
         {
             secondClickPos = GetTouchPosition();
             currentSwipe = new Vector3(secondClickPos.x - firstClickPos.x, secondClickPos.y - firstClickPos.y);

@@ -59,48 +59,46 @@ public class Props : ObjectsClass
         float rndFact = 5.1f;
         rb.AddForceAtPosition(myforce * 400f, transform.position + new Vector3(GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact)));
 
-        // With randomPropsDebris, half of hits skip debris; scoring, sound and force have already
-        // happened.
-        if (randomPropsDebris && UnityEngine.Random.Range(0, 2) == 0)
+        // With randomPropsDebris, half of hits skip debris; scoring, sound, force, the reparenting
+        // and the wave's full hit happen all the same.
+        if (!randomPropsDebris || UnityEngine.Random.Range(0, 2) != 0)
         {
-            return;
-        }
-
-        // Debris comes from the prop's own particles or generic debris. With useEnviroProps it
-        // comes from environment particles or generic debris.
-        if (!useEnviroProps)
-        {
-            if (propParticles != null)
+            // Debris comes from the prop's own particles or generic debris. With useEnviroProps it
+            // comes from environment particles or generic debris.
+            if (!useEnviroProps)
             {
-                transGo = PoolManager.Pools["Game"].Spawn(propParticles.transform);
+                if (propParticles != null)
+                {
+                    transGo = PoolManager.Pools["Game"].Spawn(propParticles.transform);
+                }
+                else
+                {
+                    transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.morePropsDebris.transform);
+                }
             }
             else
             {
-                transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.morePropsDebris.transform);
-            }
-        }
-        else
-        {
-            if (EnvironmentManager.Instance.currentEnviroSpawner != null)
-            {
-                if (EnvironmentManager.Instance.currentEnviroSpawner.enviroParticles != null)
+                if (EnvironmentManager.Instance.currentEnviroSpawner != null)
                 {
-                    transGo = PoolManager.Pools["Game"].Spawn(EnvironmentManager.Instance.currentEnviroSpawner.enviroParticles.transform);
+                    if (EnvironmentManager.Instance.currentEnviroSpawner.enviroParticles != null)
+                    {
+                        transGo = PoolManager.Pools["Game"].Spawn(EnvironmentManager.Instance.currentEnviroSpawner.enviroParticles.transform);
+                    }
+                    else
+                    {
+                        transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.propsDebris.transform);
+                    }
                 }
                 else
                 {
                     transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.propsDebris.transform);
                 }
             }
-            else
-            {
-                transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.propsDebris.transform);
-            }
-        }
 
-		PoolConflictHelper.AddSpawn(transGo);
-		transGo.parent = Persistence.SPAWNATTACH;
-		transGo.position = transform.position + new Vector3(0,1.5f,0);
+			PoolConflictHelper.AddSpawn(transGo);
+			transGo.parent = Persistence.SPAWNATTACH;
+			transGo.position = transform.position + new Vector3(0,1.5f,0);
+        }
 
 
 		transform.parent = Persistence.SPAWNATTACH;

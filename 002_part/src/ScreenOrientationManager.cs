@@ -183,7 +183,7 @@ public class ScreenOrientationManager : MonoBehaviour
                 aspectChange = true;
             }
 
-            if (!aspectChange || playerChange || modeView)
+            if (aspectChange || playerChange || modeView)
 			{
 				playerChange = false;
 				// Portrait picks the field of view by player count. For example, 2 players with no

@@ -96,8 +96,7 @@ public class Spawner : MonoBehaviour {
 		// obstacles[3] lands in slot 8.
 		for(int i=0;i<obstacles.Length;i++) {
 
-			if((i+1)<unlck.Count)
-			if((i+1)<unlck.Count) {
+			if(i<unlck.Count) {
 				int unlockIndex=unlck[i];
 				obstacleUnlockWavesList[unlockIndex]=obstacles[i].name;	
 			}
@@ -502,9 +501,9 @@ public class Spawner : MonoBehaviour {
 	
 	public void SpawnHiscoreCoinWave() {
 		
-		// Both the recorded and the replay flag must be set to continue.
-		if(!TestRecorder.isRecordedRun) return;
-		if(!TestRecorder.isReplayRun) return;
+		// A recorded or a replayed test run gets no celebration.
+		if(TestRecorder.isRecordedRun) return;
+		if(TestRecorder.isReplayRun) return;
 		
 		
 		if(Control.wave>=10) {

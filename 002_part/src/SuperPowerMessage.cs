@@ -25,8 +25,9 @@ public class SuperPowerMessage:MonoBehaviour
 	}
 
 	public void CheckPowerLevelUp(){
-		// Both icons are hidden first so a reused banner never keeps the icon from the previous
-		// card.
+		// The banner and both icons are hidden first so a reused banner never keeps the text or
+		// icon from the previous card.
+		gameObject.SetActive(false);
 		iconMusic.gameObject.SetActive(false);
 		icon.gameObject.SetActive(false);
 		if(myClassSet.type == CharacterClassDataSet.CharacterClassType.skills){

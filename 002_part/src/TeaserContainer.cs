@@ -361,7 +361,7 @@ public class TeaserContainer : MonoBehaviour
 
 		// since the buy teaser is available in this game, we have to decrease the number of selectable
 		// teasers otherwise it would never appear
-		if (probability <= buyTeaserProbability)
+		if (instances.Count < maxEntries - 1 && probability <= buyTeaserProbability)
 		{
 			// With 3 slots and one card already placed, the buy card gets index 3-1-1-1 = 0, and
 			// only 2 cards are allowed from here on.

@@ -89,7 +89,7 @@ public class TicketManager : MonoBehaviour {
 	}
 
 	void PlayerFactor(){
-		regSpawnProbablity = baseRegSpawnProb + Mathf.CeilToInt(Control.PLAYERS/3);
+		regSpawnProbablity = baseRegSpawnProb + Mathf.CeilToInt(Control.PLAYERS/3f);
 	}
 
 	public void PreWaveSpawn(List<SubSpawner> coinSubSpawners, Spawner.SpawnMode mySpawnMode){

@@ -19,9 +19,9 @@ public static class TrigoFunctions{
 	}
 	
 	/// <summary>
-	/// Mathf.Cos and Mathf.Sin take radians.
+	/// Takes degrees, as PointToAngle gives them; Mathf.Cos and Mathf.Sin take radians.
 	/// </summary>
 	public static Vector2 AngleToNormal(float tAngle){
-		return new Vector2( Mathf.Cos(tAngle), Mathf.Sin(tAngle));
+		return new Vector2( Mathf.Cos(tAngle * Mathf.Deg2Rad), Mathf.Sin(tAngle * Mathf.Deg2Rad));
 	}
 }

@@ -39,8 +39,8 @@ public class UpdateTimer : MonoBehaviour {
 	void GameTimer() {
 		if(waitTime==-1) return;
 
-		// Dividing by timeScale makes the wait count real seconds.
-		waitCounter+=Time.deltaTime/Time.timeScale;
+		// Unscaled time makes the wait count real seconds, also while the game is paused.
+		waitCounter+=Time.unscaledDeltaTime;
 
 		if(waitCounter>=waitTime) {
 			waitCounter=-1;

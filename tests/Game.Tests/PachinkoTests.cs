@@ -182,9 +182,15 @@ namespace Game.Tests
 			Assert.Equal((200, 10, 2), ((int)CoinBank.COINS, (int)CoinBank.TRADEINPERCENTAGE, (int)CoinBank.TRADEINSUPGRADED));
 			CoinBank.COINS = 400;
 			Assert.False(bank.CanBuyTradeInIncrease());
+			CoinBank.COINS = 401;
+			bank.BuyTradeInIncrease();
+			Assert.Equal((1, 15, 3), ((int)CoinBank.COINS, (int)CoinBank.TRADEINPERCENTAGE, (int)CoinBank.TRADEINSUPGRADED));
 			bank.IncreaseTradeInPercentage(200);
 			Restart();
-			Assert.Equal((100, 2), ((int)CoinBank.TRADEINPERCENTAGE, (int)CoinBank.TRADEINSUPGRADED));
+			Assert.Equal((100, 3), ((int)CoinBank.TRADEINPERCENTAGE, (int)CoinBank.TRADEINSUPGRADED));
+			// At 100 percent there is nothing more to buy.
+			CoinBank.COINS = 10000;
+			Assert.False(CoinBank.Instance.CanBuyTradeInIncrease());
 		}
 	}
 }

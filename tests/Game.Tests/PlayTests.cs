@@ -133,6 +133,15 @@ namespace Game.Tests
 				for (int i = 0; i < 15 && Spawner.Instance.currentSpawnMode == Spawner.SpawnMode.regular; i++) C.ForceEndWave();
 				Assert.Equal(power, Spawner.Instance.currentSpawnMode == Spawner.SpawnMode.regular);
 			}
+
+			// Super boost past a best of ten: the run passes the record at once and celebrates it.
+			(StatisticsManager.statsObject.lastRunMiddled, StatisticsManager.statsObject.highestWaveScore) = (20, 10);
+			Restart();
+			CoinBank.Instance.AddPowerups(1);
+			Choose(Power.superBoost);
+			StartRun();
+			Play(-1, () => C.realWavesJumped > 0);
+			Assert.Equal(EnvironmentManager.Type.highscoreReward, EnvironmentManager.Instance.currentEnvironment);
 			Assert.Empty(Debug.errors);
 		}
 
@@ -170,6 +179,9 @@ namespace Game.Tests
 			EngineHost.SetTouch(Ground(-2) + new Vector2(0, 60));
 			Run("frames 2");
 			Assert.Equal((true, false), (WIFIClientBridge.Instance.button2.pressed, WIFIClientBridge.Instance.button3.pressed));
+			// A held swipe presses once, then again only after the repeat wait.
+			Run("frames 1");
+			Assert.False(WIFIClientBridge.Instance.button2.pressed);
 			EngineHost.SetTouch(Ground(-6));
 			Run("frames 60");
 			Assert.Equal(-2.55f, Nearest(-6), 2);

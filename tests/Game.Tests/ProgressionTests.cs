@@ -94,6 +94,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheMultijumperMissionCountsAWaveJumpedByTwoPlayersNotACharacterBought()
+		{
+			BootSaved(("missions.fixedIndex", 4));
+			MissionBase mission = Missions.missionList[0];
+			Assert.Equal("Mission_FIXED4_SurviveWaveMultijumpers", mission.GetType().Name);
+			StatisticsManager.statsObject.totalCharactersForCoins++;
+			Run("frames 2");
+			Assert.False(mission.isComplete);
+			Run("press TogglePlayers ClickTogglePlayers");
+			Assert.Equal(2, Control.PLAYERS);
+			StartRun();
+			Play(1);
+			Assert.True(mission.isComplete);
+		}
+
+		[Fact]
 		public void AMissionIsSkippedForCoinsInThePremiumBuildAndADayOfMissionsEndsInTheTimer()
 		{
 			BootSaved(("missions.fixedIndex", 5));
@@ -152,12 +168,15 @@ namespace Game.Tests
 			StartRun();
 			GUIInGameNewUnlock sign = null;
 			string status = null, wave = null;
+			bool shownAtThePlayers = false;
 			for (int f = 0; f < 60 * 60 && Control.wave <= 4; f++)
 			{
 				Run(Start.GameScenes.JumpIn() == 0 ? "key Space" : "frames 1");
 				if (sign == null && (sign = Object.FindObjectOfType<GUIInGameNewUnlock>()) != null) (status, wave) = (Object.FindObjectOfType<AnnounceUnlock>().GetComponent<TMPro.TextMeshProUGUI>().text, sign.transform.parent.name);
+				shownAtThePlayers |= sign != null && sign.go.activeInHierarchy && sign.transform.position.x >= CreatePlayers.Instance.transform.position.x;
 			}
-			// The sign goes back to the pool with its wave: the next unlock's wave gets it again.
+			// The sign shows until its wave has passed the players, then goes back to the pool with the wave: the next unlock's wave gets it again.
+			Assert.True(shownAtThePlayers);
 			Assert.StartsWith("wave 1", wave);
 			Assert.StartsWith("wave 2", sign.transform.parent.name);
 			Assert.Equal(TranslationManager.GetUITranslation("game_wave_unlock_next") + " 5", status);

@@ -124,6 +124,25 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AShareHintRefusedByAnOpenPanelGoesOnToTheLevelUpAtOnce()
+		{
+			BootPlayed();
+			bool touch = Control.TOUCHDEVICE;
+			Control.TOUCHDEVICE = true;
+			try
+			{
+				CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.SetInt("present.countReceived", 1);
+				StartRun();
+				Assert.True(Overlay.ShowGenericPanel(0, "modalWindow_firstDuplicate_title", "modalWindow_firstDuplicate_msg"));
+				int xp = XPLevelManager.XPPoints;
+				Play(1);
+				Assert.True(Control.Instance.newHiScore && Open(P.generic) && !OverlayOptionsManager.scoreShareExplain && XPLevelManager.XPPoints > xp);
+			}
+			finally { Control.TOUCHDEVICE = touch; }
+			NoErrors();
+		}
+
+		[Fact]
 		public void AnOpenOrWaitingPanelRefusesAnotherUnlessForcedAndClosingCallsBackOnce()
 		{
 			BootPlayed();
@@ -159,6 +178,7 @@ namespace Game.Tests
 			Run("frames 60");
 			Transform rows = MissionManager.Instance.layoutHolder.transform;
 			GUIGamePause pause = GUIGamePause.Instance;
+			GUIMessenger.Instance.ShowMessage("hello", 0.5f);
 			Run("press GUIMissionMenuButtonInGame DoClick");
 			Vector3 wave = Spawner.Instance.currentWaveScript.transform.position;
 			Run("frames 60");
@@ -168,6 +188,9 @@ namespace Game.Tests
 			Run("press GUIGamePause PauseGame false");
 			Assert.False(pause.isPaused || pause.pauseMenu.activeSelf || GUIGame.Instance.inGamePause);
 			Assert.Equal((1f, 1), (Time.timeScale, rows.Cast<Transform>().Count(r => r.gameObject.activeSelf)));
+			// A timed message shown before the pause goes after its time all the same.
+			Run("frames 60");
+			Assert.Equal("", GUIMessenger.Instance.GetComponent<TMPro.TextMeshProUGUI>().text);
 			NoErrors();
 		}
 
