@@ -16,12 +16,12 @@ public class Bonus : MonoBehaviour {
 
         if (beenHit)
         {
-            Vector3 growth = transform.localScale;
-            transform.localScale = growth * 1.1f;
+            Vector3 scale = transform.localScale;
+            transform.localScale = scale * 1.1f;
             transform.Rotate(0, 20, 0);
             // Checks the scale from before this frame's growth; from an x scale of 1, this
             // triggers 18 frames after the hit.
-            if (growth.x > 5)
+            if (scale.x > 5)
             {
                 Kill();
             }
