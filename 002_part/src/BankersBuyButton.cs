@@ -6,7 +6,7 @@ public class BankersBuyButton : MonoBehaviour
 {
 	private void Start()
 	{
-		this.button = base.GetComponent<Button>();
+		this.button = GetComponent<Button>();
 	}
 
 	public void SetInteraction(bool mode)
@@ -14,7 +14,7 @@ public class BankersBuyButton : MonoBehaviour
 		// Fetched here as well because this can be called before Start has run.
 		if (this.button == null)
 		{
-			this.button = base.GetComponent<Button>();
+			this.button = GetComponent<Button>();
 		}
 		this.button.interactable = mode;
 	}
@@ -23,7 +23,7 @@ public class BankersBuyButton : MonoBehaviour
 	{
 		if (this.button == null)
 		{
-			this.button = base.GetComponent<Button>();
+			this.button = GetComponent<Button>();
 		}
 		// The Windows editor shows the price even without internet; offline builds get a disabled
 		// button and the translated offline text.

@@ -9,7 +9,7 @@ public class ButtonStates : MonoBehaviour
 {
 	private void Awake()
 	{
-		this.img = base.GetComponent<Image>();
+		this.img = GetComponent<Image>();
 		// Only toggle buttons apply their state on wake; others keep the Image as authored until
 		// SetState is called.
 		if (this.toggle)
@@ -43,7 +43,7 @@ public class ButtonStates : MonoBehaviour
 			}
 		}
 		// Sent after the state change, so DoOnClick receivers get the new state.
-		base.SendMessage("DoOnClick", this.myState, SendMessageOptions.DontRequireReceiver);
+		SendMessage("DoOnClick", this.myState, SendMessageOptions.DontRequireReceiver);
 	}
 
 	public void DoOnClick(int newState)

@@ -10,14 +10,14 @@ public class CardDetailBubble : MonoBehaviour
 	{
 		if (this.updater == null)
 		{
-			this.updater = base.GetComponent<NewUpdateTimer>();
+			this.updater = GetComponent<NewUpdateTimer>();
 		}
 		this.updater.SetNextFunction("HideBubble", 2.5f);
 	}
 
 	private void HideBubble()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private NewUpdateTimer updater;

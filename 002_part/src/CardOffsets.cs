@@ -8,10 +8,10 @@ public class CardOffsets : MonoBehaviour
 	/// </summary>
 	private void Awake()
 	{
-		this.rectTrans = base.transform.parent.GetComponent<RectTransform>();
+		this.rectTrans = transform.parent.GetComponent<RectTransform>();
 		this.storeOffsetMin = this.rectTrans.offsetMin;
 		this.storeOffsetMax = this.rectTrans.offsetMax;
-		this.myCard = base.GetComponent<CollectorsCard>();
+		this.myCard = GetComponent<CollectorsCard>();
 	}
 
 	/// <summary>
