@@ -21,12 +21,12 @@ public class CardAvatar : MonoBehaviour
 	/// </summary>
 	private void SetLayer(int whichLayer, CardAvatar.MaterialMode matMode)
 	{
-		this.allChildren = base.GetComponentsInChildren<Transform>();
-		foreach (Transform transform in this.allChildren)
+		this.allChildren = GetComponentsInChildren<Transform>();
+		foreach (Transform child in this.allChildren)
 		{
-			transform.gameObject.layer = whichLayer;
-			transform.gameObject.isStatic = true;
-			this.rend = transform.GetComponent<Renderer>();
+			child.gameObject.layer = whichLayer;
+			child.gameObject.isStatic = true;
+			this.rend = child.GetComponent<Renderer>();
 			if (this.rend)
 			{
 				this.rend.shadowCastingMode = ShadowCastingMode.Off;
@@ -75,7 +75,7 @@ public class CardAvatar : MonoBehaviour
 
 	private void Awake()
 	{
-		this.startScale = base.transform.localScale;
+		this.startScale = transform.localScale;
 	}
 
 	/// <summary>
@@ -84,12 +84,11 @@ public class CardAvatar : MonoBehaviour
 	/// </summary>
 	private void DeleteUnspawnedAvatar()
 	{
-		Transform[] componentsInChildren = base.transform.GetComponentsInChildren<Transform>();
-		foreach (Transform transform in componentsInChildren)
+		foreach (Transform child in transform.GetComponentsInChildren<Transform>())
 		{
-			if (transform != base.transform)
+			if (child != transform)
 			{
-				Object.Destroy(transform.gameObject);
+				Object.Destroy(child.gameObject);
 			}
 		}
 	}
@@ -120,12 +119,12 @@ public class CardAvatar : MonoBehaviour
 	{
 		if (CharacterClassData.Instance.AvailableAvatars[this.myAVT[0]][this.myAVT[1]] > 0)
 		{
-			base.BroadcastMessage("RequestUpdate", this, SendMessageOptions.DontRequireReceiver);
+			BroadcastMessage("RequestUpdate", this, SendMessageOptions.DontRequireReceiver);
 			this.SetLayer(5, CardAvatar.MaterialMode.unlocked);
 		}
 		else
 		{
-			base.BroadcastMessage("StopBlink", SendMessageOptions.DontRequireReceiver);
+			BroadcastMessage("StopBlink", SendMessageOptions.DontRequireReceiver);
 			this.SetLayer(5, CardAvatar.MaterialMode.locked);
 		}
 	}
@@ -147,18 +146,18 @@ public class CardAvatar : MonoBehaviour
 		this.spawnAvatar = this.group[this.myAVT[1]];
 		// The instance is reset to local zero position, rotation and unit scale; the holder's
 		// scale comes from the prefab's CardScaleOffset, or 1 without one.
-		this.avatar = Object.Instantiate<GameObject>(this.spawnAvatar, base.transform.position, base.transform.rotation);
-		this.avatar.transform.parent = base.transform;
+		this.avatar = Object.Instantiate<GameObject>(this.spawnAvatar, transform.position, transform.rotation);
+		this.avatar.transform.parent = transform;
 		this.avatar.transform.localPosition = Vector3.zero;
 		this.avatar.transform.localEulerAngles = Vector3.zero;
 		this.avatar.transform.localScale = new Vector3(1f, 1f, 1f);
 		if (this.avatar.GetComponent<CardScaleOffset>() != null)
 		{
-			base.transform.localScale = this.avatar.GetComponent<CardScaleOffset>().scaleOffset;
+			transform.localScale = this.avatar.GetComponent<CardScaleOffset>().scaleOffset;
 		}
 		else
 		{
-			base.transform.localScale = new Vector3(1f, 1f, 1f);
+			transform.localScale = new Vector3(1f, 1f, 1f);
 		}
 		// Runs last so the materials reach the renderers of the new instance.
 		this.RefreshMaterial();

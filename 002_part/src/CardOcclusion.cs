@@ -9,19 +9,19 @@ public class CardOcclusion : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.trans = base.transform;
+		this.trans = transform;
 		this.hider = GuiCardCollection.Instance.hider;
 		this.GetGameObjects();
 		this.SetMode(false);
-		this.cardset = base.GetComponent<CardSet>();
+		this.cardset = GetComponent<CardSet>();
 	}
 
 	private void GetGameObjects()
 	{
 		this.childs = new List<GameObject>();
-		for (int i = 0; i < base.transform.GetChildCount(); i++)
+		for (int i = 0; i < transform.GetChildCount(); i++)
 		{
-			this.childs.Add(base.transform.GetChild(i).gameObject);
+			this.childs.Add(transform.GetChild(i).gameObject);
 		}
 	}
 
@@ -34,15 +34,15 @@ public class CardOcclusion : MonoBehaviour
 		{
 			if (!mode)
 			{
-				foreach (GameObject gameObject in this.childs)
+				foreach (GameObject child in this.childs)
 				{
-					gameObject.SetActive(false);
+					child.SetActive(false);
 				}
 				return;
 			}
-			foreach (GameObject gameObject2 in this.childs)
+			foreach (GameObject child in this.childs)
 			{
-				gameObject2.SetActive(true);
+				child.SetActive(true);
 			}
 		}
 	}
@@ -54,10 +54,10 @@ public class CardOcclusion : MonoBehaviour
 
 	public void ForceRefreshCard()
 	{
-		foreach (GameObject gameObject in this.childs)
+		foreach (GameObject child in this.childs)
 		{
-			gameObject.BroadcastMessage("RefreshCard", SendMessageOptions.DontRequireReceiver);
-			gameObject.BroadcastMessage("RefreshRibbon", SendMessageOptions.DontRequireReceiver);
+			child.BroadcastMessage("RefreshCard", SendMessageOptions.DontRequireReceiver);
+			child.BroadcastMessage("RefreshRibbon", SendMessageOptions.DontRequireReceiver);
 		}
 	}
 
