@@ -23,7 +23,7 @@ public class ButtonManagerActivateCherry : MonoBehaviour {
 		myButton.SetActive(false);
 
 		// Auto restart is cancelled while the power-up explanation is still due.
-		if((int)CoinBank.POWERUPS>0 && !OverlayOptionsManager.powerupCherryExplain) {
+		if(CoinBank.POWERUPS>0 && !OverlayOptionsManager.powerupCherryExplain) {
 			GameRoundsManager.INSTANTRESTART=false;
 		}
 	}
@@ -35,7 +35,7 @@ public class ButtonManagerActivateCherry : MonoBehaviour {
 
 		Control.State gameMode=Control.Instance.mode;
 		if(gameMode==Control.State.startscreen) {
-			if((int)CoinBank.POWERUPS>0) {
+			if(CoinBank.POWERUPS>0) {
 				
 				if(myButton.activeSelf) {
 					

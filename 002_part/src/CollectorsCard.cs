@@ -93,7 +93,7 @@ public class CollectorsCard : MonoBehaviour, IPointerClickHandler {
             ToCardDetail();
         } else {
 
-            Vector2 myPosition = (Vector2)ScenesManager.GUICAMERA.WorldToScreenPoint(transform.position);
+            Vector2 myPosition = ScenesManager.GUICAMERA.WorldToScreenPoint(transform.position);
 
             if (eventData.pressPosition.y < myPosition.y) {
                 CharacterClassData.Instance.RemoveCharacter(new ObscuredInt[] { avt[0], avt[1] });
