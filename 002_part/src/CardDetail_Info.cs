@@ -46,7 +46,7 @@ public class CardDetail_Info : MonoBehaviour
 		// class does not replay them.
 		if (this.lastClass != this.cardClass)
 		{
-			base.SendMessage("DORestart", false, SendMessageOptions.DontRequireReceiver);
+			SendMessage("DORestart", false, SendMessageOptions.DontRequireReceiver);
 		}
 		this.lastClass = this.cardClass;
 		this.lotteryHint.SetActive(false);
@@ -74,7 +74,7 @@ public class CardDetail_Info : MonoBehaviour
 		// Individual info applies when this character has a condition target above 0 or
 		// forceIndividualInfo is set; it turns off the regular class text. The locked text is used
 		// when the condition fails or availability is 0 or less.
-		if ((int)this.cardSet.individualConditionTargets[this.character] > 0 || this.cardSet.forceIndividualInfo)
+		if (this.cardSet.individualConditionTargets[this.character] > 0 || this.cardSet.forceIndividualInfo)
 		{
 			this.regularInfo = false;
 			if (!CharacterClassData.Instance.CheckIndividualTargetCondition(CardDetailMain.Instance.cardAvt) || this.cardSet.currentAvailability[this.character] <= 0)
@@ -83,10 +83,9 @@ public class CardDetail_Info : MonoBehaviour
 				this.individualInfo = this.ReplaceParameters(this.individualInfo);
 				if (this.individualInfo != string.Empty)
 				{
-					TextMeshProUGUI textMeshProUGUI = this.tInfo;
-					textMeshProUGUI.text = string.Concat(new string[]
+					this.tInfo.text = string.Concat(new string[]
 					{
-						textMeshProUGUI.text,
+						this.tInfo.text,
 						this.hexy,
 						this.individualInfo,
 						"<br><br>"
@@ -99,10 +98,9 @@ public class CardDetail_Info : MonoBehaviour
 				this.individualInfo = this.ReplaceParameters(this.individualInfo);
 				if (this.individualInfo != string.Empty)
 				{
-					TextMeshProUGUI textMeshProUGUI = this.tInfo;
-					textMeshProUGUI.text = string.Concat(new string[]
+					this.tInfo.text = string.Concat(new string[]
 					{
-						textMeshProUGUI.text,
+						this.tInfo.text,
 						this.hexy,
 						this.individualInfo,
 						"<br><br>"
@@ -121,8 +119,7 @@ public class CardDetail_Info : MonoBehaviour
 			if (this.personalInfo != "class" + this.cardClass + "_char" + this.character + "_info" && this.personalInfo != string.Empty)
 			{
 				this.personalInfo = this.ReplaceParameters(this.personalInfo);
-				TextMeshProUGUI textMeshProUGUI = this.tInfo;
-				textMeshProUGUI.text = textMeshProUGUI.text + this.whity + this.personalInfo;
+				this.tInfo.text = this.tInfo.text + this.whity + this.personalInfo;
 			}
 			else
 			{
@@ -141,8 +138,7 @@ public class CardDetail_Info : MonoBehaviour
 				this.hint = TranslationManager.GetCharacterTranslation("class" + this.cardClass + "_info_superpower");
 				if (this.hint != "class" + this.cardClass + "_info_superpower" && this.hint != string.Empty)
 				{
-					TextMeshProUGUI textMeshProUGUI = this.tInfo;
-					textMeshProUGUI.text = textMeshProUGUI.text + "<br><br><color=#FFFFFF>" + this.hint;
+					this.tInfo.text = this.tInfo.text + "<br><br><color=#FFFFFF>" + this.hint;
 				}
 				else
 				{
