@@ -33,13 +33,13 @@ public class CardDetailMain : MonoBehaviour
 	public void CleanCards()
 	{
 		DOTween.Kill("detailTween", false);
-		this.allChildren = base.GetComponentsInChildren<CollectorsCardDetail>();
+		this.allChildren = GetComponentsInChildren<CollectorsCardDetail>();
 		foreach (CollectorsCardDetail collectorsCardDetail in this.allChildren)
 		{
-			this.objClass = collectorsCardDetail.GetComponent<CollectorsCardDetail>();
-			if (this.objClass != null)
+			this.detailCard = collectorsCardDetail.GetComponent<CollectorsCardDetail>();
+			if (this.detailCard != null)
 			{
-				this.objClass.Despawn();
+				this.detailCard.Despawn();
 			}
 		}
 	}
@@ -77,7 +77,7 @@ public class CardDetailMain : MonoBehaviour
 		{
 			// newCard is still the outgoing card here; the delegate binds that instance before
 			// newCard is reassigned below.
-			this.tweenOut = this.outCard.transform.DOLocalMoveX((float)Dir * this.localXOffset * 3f, this.tweenTimeOut, false).SetEase(this.tweenEaseOut).OnComplete(new TweenCallback(this.newCard.Despawn)).SetId("detailTween");
+			this.tweenOut = this.outCard.transform.DOLocalMoveX(Dir * this.localXOffset * 3f, this.tweenTimeOut, false).SetEase(this.tweenEaseOut).OnComplete(new TweenCallback(this.newCard.Despawn)).SetId("detailTween");
 		}
 		this.newCard = PoolManager.Pools["Assets"].Spawn(PoolHelper.Instance.detailCard).gameObject.GetComponent<CollectorsCardDetail>();
 		this.newCard.transform.SetParent(this.cardPanelAttach.transform, false);
@@ -147,7 +147,7 @@ public class CardDetailMain : MonoBehaviour
 	/// </summary>
 	public void UpdatePanel()
 	{
-		base.BroadcastMessage("RefreshInfo", SendMessageOptions.DontRequireReceiver);
+		BroadcastMessage("RefreshInfo", SendMessageOptions.DontRequireReceiver);
 		this.newCard.InitCard(new int[]
 		{
 			this.cardAvt[0],
@@ -188,7 +188,7 @@ public class CardDetailMain : MonoBehaviour
 
 	private CollectorsCardDetail[] allChildren;
 
-	private CollectorsCardDetail objClass;
+	private CollectorsCardDetail detailCard;
 
 	public float tweenTime = 0.5f;
 
