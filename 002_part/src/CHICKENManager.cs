@@ -67,9 +67,9 @@ public class CHICKENManager : MonoBehaviour
 		}
 		foreach (SubSpawner subSpawner in coinSubSpawners)
 		{
-			if (global::UnityEngine.Random.Range(0, this.spawnProb) == 0)
+			if (UnityEngine.Random.Range(0, this.spawnProb) == 0)
 			{
-				subSpawner.mySpawnObject = PoolHelper.Instance.propsGameObjects[29].transform;
+				subSpawner.mySpawnObject = PoolHelper.Instance.propsGameObjects[(int)PoolHelper.Prop.chicken_c].transform;
 			}
 		}
 	}
@@ -77,14 +77,14 @@ public class CHICKENManager : MonoBehaviour
 	public void CollectChickenCharacter(PoolHelper.Prop proptype)
 	{
 		// Props 29 to 35 map to slots 0 to 6.
-		int index = (int)proptype - 29;
+		int index = (int)proptype - (int)PoolHelper.Prop.chicken_c;
 		// Slots 0 and 3 are interchangeable. Either prop fills whichever one is still empty,
 		// picked at random when both are.
 		if (index == 0 || index == 3)
 		{
 			if (this.collectedCharacters[0] == 0 && this.collectedCharacters[3] == 0)
 			{
-				if (global::UnityEngine.Random.Range(0, 2) == 0)
+				if (UnityEngine.Random.Range(0, 2) == 0)
 				{
 					this.collectedCharacters[0] = 1;
 					GUI_CHICKENPOWER.Instance.ShowChickenCharacter(0);

@@ -13,11 +13,9 @@ public class ChickenCharactersProp : ObjectsClass
         // Chooses a character anew on every spawn from the pool, so a reused prop can change look.
         currentCharacter = UnityEngine.Random.Range(0, characters.Length);
 
-        int no = 29;
-
         // Prop ids run on from 29 per character; with three characters, 29 to 31 must exist in
         // PoolHelper.Prop.
-        this.myPropType = (PoolHelper.Prop)(no + currentCharacter);
+        this.myPropType = (PoolHelper.Prop)((int)PoolHelper.Prop.chicken_c + currentCharacter);
 
         for (int i = 0; i < characters.Length; i++)
             characters[i].SetActive(false);
