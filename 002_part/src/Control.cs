@@ -162,7 +162,7 @@ public class Control : MonoBehaviour {
 		updater	=	GetComponent<UpdateTimer>();
 		ChangeTimeScale(1);
 		ScenesManager.Instance.gameScene	=	this.gameObject;
-		ScenesManager.Instance.GUIScenes[7]	=	this.gameObject;
+		ScenesManager.Instance.GUIScenes[(int)ScenesManager.GScenes.game]	=	this.gameObject;
 
 		initialised	=	true;
 		// One slot per possible player: -1 means absent or dead, 1 means alive in the run.
@@ -304,9 +304,9 @@ public class Control : MonoBehaviour {
 
 		int	n	=	aList.Count;  
 		for	(int i = 0; i < n; i++)	{
-			int	val	=	i	+	(int)(RNG.NextDouble() * (n - i));
-			PlayerIdentifier	value	=	aList[val];
-			aList[val]	=	aList[i];
+			int	swapIndex	=	i	+	(int)(RNG.NextDouble() * (n - i));
+			PlayerIdentifier	value	=	aList[swapIndex];
+			aList[swapIndex]	=	aList[i];
 			aList[i]	=	value;
 		}
 		return	aList;
@@ -337,8 +337,7 @@ public class Control : MonoBehaviour {
 
 
 			}	else	{
-				int	which	=	GRND.Range(0, diedPlayers.Count);
-				PlayerIdentifier	player	=	diedPlayers[which];
+				PlayerIdentifier	player	=	diedPlayers[GRND.Range(0, diedPlayers.Count)];
 				diedPlayers.Remove(player);
 				return	player;
 			}
@@ -354,8 +353,7 @@ public class Control : MonoBehaviour {
 
 		for (int i = diedPlayers.Count - 1; i >= 0; i--)
 			if (diedPlayers[i]	!=	null	&&	diedPlayers[i].myPlayerNum	==	plr)	{
-				PlayerIdentifier	playerDiedAgain	=	diedPlayers[i];
-				diedPlayers.Remove(playerDiedAgain);
+				diedPlayers.Remove(diedPlayers[i]);
 			}
 
 
@@ -416,9 +414,9 @@ public class Control : MonoBehaviour {
 		DebugGraph.MultiLog("same", new Color(1, 0, 0, 1), WAVESPEED.x, wave);
 		DebugGraph.MultiLog("same", new Color(0, 1, 0, 1), wave + 0.1f, wave);
 
-		waveThing	=	wave	-	60;
-		if	(waveThing	<	0)	waveThing	=	0;
-		DebugGraph.MultiLog("same", new Color(0, 0, 1, 1), waveThing * 0.22f, wave);
+		wavesPast60	=	wave	-	60;
+		if	(wavesPast60	<	0)	wavesPast60	=	0;
+		DebugGraph.MultiLog("same", new Color(0, 0, 1, 1), wavesPast60 * 0.22f, wave);
 		DebugGraph.MultiLog("same", new Color(0, 1, 1, 1), wave * 0.25f, wave);
 		if	(obscuredWave	<	601)	StartGame();
 	}
@@ -573,10 +571,10 @@ public class Control : MonoBehaviour {
 	void MusicPitching()	{
 		float pitchTo;
 
-		var specialPitch =	wave;
+		var pitchWave =	wave;
 		// Wave 0 is treated as 1 so the first segment starts at its lower bound.
-		if (specialPitch == 0)	{
-			specialPitch = 1;
+		if (pitchWave == 0)	{
+			pitchWave = 1;
 		}
 
 		// In slow spawn mode the pitch does not depend on the wave.
@@ -584,10 +582,10 @@ public class Control : MonoBehaviour {
 		{
 			pitchTo	=	1f	+	MathHelp.Remap(1, 1, 70, 0f, 0.7f);
 		}	else	{
-			if (specialPitch	<	100)	{
-				pitchTo	=	1f + MathHelp.Remap(specialPitch, 1, 100, 0f, 0.6f);
+			if (pitchWave	<	100)	{
+				pitchTo	=	1f + MathHelp.Remap(pitchWave, 1, 100, 0f, 0.6f);
 			} else {
-				pitchTo	=	1f + MathHelp.Remap(specialPitch, 100, 200, 0.6f, 0.80f);
+				pitchTo	=	1f + MathHelp.Remap(pitchWave, 100, 200, 0.6f, 0.80f);
 			}
 
 		}
@@ -741,7 +739,7 @@ public class Control : MonoBehaviour {
 		}
 	}
 
-	int	waveThing;
+	int	wavesPast60;
 	void	FixedUpdate()	{
 
 		if (!initialised)
