@@ -245,7 +245,7 @@ public class CardSet : MonoBehaviour {
         }
 
         // Cycles through the decal list by class, so class 7 with 5 decals uses decal 2.
-        int dayOfTheMonth = characterClass % MaterialProvider.Instance.wallDecals.Length;
+        int decalIndex = characterClass % MaterialProvider.Instance.wallDecals.Length;
 
         // -1 means no special decal, and the regular decal list is used.
         if (cardSet.specialCollectionWallDecals != -1) {
@@ -253,7 +253,7 @@ public class CardSet : MonoBehaviour {
             wallColorImage.sprite = MaterialProvider.Instance.specialWallDecals[cardSet.specialCollectionWallDecals];
         }
         else {
-                wallColorImage.sprite = (MaterialProvider.Instance.wallDecals[dayOfTheMonth]);
+                wallColorImage.sprite = (MaterialProvider.Instance.wallDecals[decalIndex]);
 
         }
     }

@@ -28,7 +28,6 @@ public class ClassCardColors : MonoBehaviour {
                 return;
             }
 
-            Color original = CharacterClassData.characterClasses[a].cardColor;
             Color custom = Instance.classCardColor[a];
 
 
