@@ -414,7 +414,7 @@ public class GUILevelUpSequence : MonoBehaviour
         skipCount = true;
         skipButton.SetActive(false);
 
-        if (oldXPLevel != (int)XPLevelManager.XPLevel)
+        if (oldXPLevel != XPLevelManager.XPLevel)
         {
             if (xpUpPanel.activeSelf)
             {
@@ -448,7 +448,7 @@ public class GUILevelUpSequence : MonoBehaviour
             return;
 
         // The level-up panel never shows below XP level 2.
-        if ((int)XPLevelManager.XPLevel < 2)
+        if (XPLevelManager.XPLevel < 2)
             return;
 
         InGameBubbleManager.Instance.HideBubble();

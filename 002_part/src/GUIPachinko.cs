@@ -184,7 +184,7 @@ public class GUIPachinko : MonoBehaviour
 		int coins = PachinkoPin.score;
 		if (won)
 		{
-			coins *= (int)PachinkoCartMultiplier.multiplier;
+			coins *= PachinkoCartMultiplier.multiplier;
 		}
 		pachinkoCoinsEarned = coins;
 		CoinBank.Instance.AddCoins(coins);
