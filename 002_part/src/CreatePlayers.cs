@@ -144,41 +144,41 @@ public class CreatePlayers : MonoBehaviour
 		}
 	}
 
-	public GameObject SpawnPlayer(int num, int[] spawnAva, SpawnMode spawnMode)
+	public GameObject SpawnPlayer(int playerNum, int[] spawnAva, SpawnMode spawnMode)
 	{
-		return SpawnPlayer(num, spawnAva, false, spawnMode);
+		return SpawnPlayer(playerNum, spawnAva, false, spawnMode);
 	}
 	
-	public GameObject SpawnPlayer(int num, int[] spawnAva, bool atPosition, SpawnMode spawnMode)
+	public GameObject SpawnPlayer(int playerNum, int[] spawnAva, bool atPosition, SpawnMode spawnMode)
 	{
 		// Recomputed on every spawn because Control.PLAYERS may have changed since Awake.
 		PlayerPositionOffsets();
 		
-		go = (GameObject)Instantiate(playerSource);
-		go.transform.position = transform.position - startOffset + new Vector3(0, 0, num * distDiff);
+		go = Instantiate(playerSource);
+		go.transform.position = transform.position - startOffset + new Vector3(0, 0, playerNum * distDiff);
 		
 		pID = go.GetComponent<PlayerIdentifier>();
-		pID.ReceivePlayerNum(num, spawnAva, spawnMode);
+		pID.ReceivePlayerNum(playerNum, spawnAva, spawnMode);
 		
 		go.transform.parent = Persistence.SPAWNATTACH.transform;
 		
 		if (atPosition)
 		{
-			// Replacing a slot needs the list to already hold more than num entries, else the
+			// Replacing a slot needs the list to already hold more than playerNum entries, else the
 			// indexer throws.
-			playersList[num] = pID;
+			playersList[playerNum] = pID;
 		}
 		else
 		{
 			playersList.Add(pID);
 		}
-		go.GetComponent<PlayerController>().Init(num);
+		go.GetComponent<PlayerController>().Init(playerNum);
 		
 		if (showNewPlayer == true)
 		{
 			// The selection burst plays once, on the announced slot only, and then the flag is
 			// cleared.
-			if (selectedPlayerPosition == num)
+			if (selectedPlayerPosition == playerNum)
 			{
 				particles = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.playerSelectedParticles.transform);
 				particles.position = go.transform.position;
