@@ -591,9 +591,7 @@ public class EnvironmentManager : MonoBehaviour
 
 	public static void DoFogColor()
 	{
-		Material skyMaterial = RenderSettings.skybox;
-		Color fogColor = skyMaterial.GetColor("_Color2");
-		RenderSettings.fogColor = fogColor;
+		RenderSettings.fogColor = RenderSettings.skybox.GetColor("_Color2");
 	}
 	
 	public void DeadUserInteraction(int whichPlayer)

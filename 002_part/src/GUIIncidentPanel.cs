@@ -64,9 +64,7 @@ public class GUIIncidentPanel : MonoBehaviour
 
         // The key is built from the enum name, so bossfight looks up "Incident_bossfight_title".
         // Every Incident value needs such a key.
-        string trans = "Incident_" + incident.ToString() + "_title";
-
-        title.text = TranslationManager.GetRandomUITranslation(trans);
+        title.text = TranslationManager.GetRandomUITranslation("Incident_" + incident.ToString() + "_title");
         // Cancels an earlier hide so the new banner gets its full duration.
         StopCoroutine("WaitToHide");
         StopCoroutine("MyDelayMethod");
