@@ -12,8 +12,8 @@ public class DIYSelectionTween : MonoBehaviour
 	Ease childScale = Ease.Linear;
 	PlayerIdentifier myPlayerIdentifier;
 	
-	public void Init(string what, PlayerIdentifier myPID){
-		myDir = what;
+	public void Init(string direction, PlayerIdentifier myPID){
+		myDir = direction;
 		myPlayerIdentifier = myPID;
 		if( GetComponents<DIYSelectionTween>().Length>1)
 		{
@@ -24,7 +24,7 @@ public class DIYSelectionTween : MonoBehaviour
 		// All of these tweens share id 666.
 		childTweenSequence = DOTween.Sequence().SetId(666);
 		
-		if( what == "UP"){
+		if( direction == "UP"){
 			// UP slides the tile to y -30 over 1.2 s and starts shrinking after 0.3 s. Any other
 			// direction slides it to y 15 over 0.6 s. Both end in KillOldAvatar.
 			childTweenSequence.Append(  gameObject.transform.DOLocalMoveY(-30f, 1.2f).SetEase(Ease.OutQuad).SetId(666) );

@@ -8,7 +8,7 @@ public class EnviroDropzone: MonoBehaviour {
 	public float bombMin = 0.5f;
 	public float bombMax = 5.0f;
 	
-	private Transform transGo;
+	private Transform explosion;
 	
 	private string[] sfx = {"sfx_exp_2", "sfx_exp_3"};
 	
@@ -106,11 +106,11 @@ public class EnviroDropzone: MonoBehaviour {
 				Random.Range(dropArea[0].position.z, dropArea[1].position.z)
 				);
 		
-		transGo = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.dropzoneBombExplosion.transform);
-		PoolConflictHelper.AddSpawn(transGo);
+		explosion = PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.dropzoneBombExplosion.transform);
+		PoolConflictHelper.AddSpawn(explosion);
 		
-		transGo.position=pos;
-		transGo.parent = Persistence.SPAWNATTACH;
+		explosion.position=pos;
+		explosion.parent = Persistence.SPAWNATTACH;
 		if (UnityEngine.Random.Range(0,2)==0) _c_Shake.Instance.StartSimpleShake();
 		else _c_Shake.Instance.StartTinyShake();
 		// Set before SoundPlay so the explosion uses this low pitch.

@@ -5,11 +5,11 @@ public class GUIHideIfRoundOver : MonoBehaviour
     public GameObject[] buttons;
     public GameObject share;
     public GameObject play;
-    private void SetMode(bool whichMode)
+    private void SetMode(bool active)
     {
-        foreach (GameObject obj in buttons)
+        foreach (GameObject button in buttons)
         {
-            obj.SetActive(whichMode);
+            button.SetActive(active);
         }
     }
 
