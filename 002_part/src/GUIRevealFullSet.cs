@@ -214,11 +214,11 @@ public class GUIRevealFullSet : MonoBehaviour
         SetGameObjects(guiElements, true);
     }
 
-    private void SetGameObjects(GameObject[] which, bool md)
+    private void SetGameObjects(GameObject[] objects, bool active)
     {
-        foreach (var o in @which)
+        foreach (var o in objects)
         {
-            o.SetActive(md);
+            o.SetActive(active);
         }
     }
 }

@@ -149,11 +149,11 @@ public class GUIRevealSceneNoDouble : MonoBehaviour
         SetGameObjects(guiElements, true);
     }
 
-    private void SetGameObjects(GameObject[] which, bool md)
+    private void SetGameObjects(GameObject[] objects, bool active)
     {
-        foreach (var o in @which)
+        foreach (var o in objects)
         {
-            o.SetActive(md);
+            o.SetActive(active);
         }
     }
 }

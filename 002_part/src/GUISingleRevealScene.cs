@@ -212,11 +212,11 @@ public class GUISingleRevealScene : MonoBehaviour
        
     }
 
-    private void SetGameObjects(GameObject[] which, bool md)
+    private void SetGameObjects(GameObject[] objects, bool active)
     {
-        foreach (var o in @which)
+        foreach (var o in objects)
         {
-            o.SetActive(md);
+            o.SetActive(active);
             // "Activated" is sent on both show and hide. Receivers must check the object's state
             // themselves.
             o.SendMessage("Activated",SendMessageOptions.DontRequireReceiver);
