@@ -29,7 +29,7 @@ public class GameMode_basketball : GameMode
                 // If there is no instance already set, find it in the scene
                 _instance = FindObjectOfType(typeof(GameMode_basketball)) as GameMode_basketball;
             }
-            return (GameMode_basketball)_instance;
+            return _instance;
         }
     }
 

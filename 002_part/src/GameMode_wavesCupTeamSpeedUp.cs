@@ -31,7 +31,7 @@ public class GameMode_wavesCupTeamSpeedUp : GameMode
 		}
 		// Example: with 8 players only 6 count, so a win setting of 5 gives 5 * 2 * 3 = 30 team
 		// points.
-		scoreTarget = (int)GameSettings.CONTROL_TEAMWAVESWIN * 2 * (playersTargets / 2);
+		scoreTarget = GameSettings.CONTROL_TEAMWAVESWIN * 2 * (playersTargets / 2);
 	}
 
 	public override void AllPlayersDead()
@@ -62,8 +62,8 @@ public class GameMode_wavesCupTeamSpeedUp : GameMode
 		}
 		Control.Instance.AddWaves(deathWaveSpeed);
 		ScoreDisplayManager.Instance.SetScoreDisplayMode(ScoreDisplayManager.ScoreModes.team);
-		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetTitle", (object)TranslationManager.GetRandomUITranslation("generic_waves"));
-		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetDescription", (object)(scoreTarget + " " + TranslationManager.GetRandomUITranslation("generic_needed")));
+		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetTitle", TranslationManager.GetRandomUITranslation("generic_waves"));
+		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetDescription", (scoreTarget + " " + TranslationManager.GetRandomUITranslation("generic_needed")));
 	}
 
 	public override void EndWaveCheck()

@@ -49,7 +49,7 @@ public class Mission_FIXED2_JumpWaves : MissionBase
 	}
 		
 	public override int GetLocalValue(){
-		return (int)current;
+		return current;
 	}
 	
 	public override void CheckCollected()
@@ -70,13 +70,13 @@ public class Mission_FIXED2_JumpWaves : MissionBase
 	
 		// Redraw and test completion only when the count changes or on the first check after
 		// setup.
-		if ((int)current != lastCurrent || initCheck)
+		if (current != lastCurrent || initCheck)
 		{
 			initCheck = false;
 			RenderGauge();
-			lastCurrent = (int)current;
+			lastCurrent = current;
 
-			if ((int)current >= GetTarget())
+			if (current >= GetTarget())
 				MissionComplete();
 		}
 		
