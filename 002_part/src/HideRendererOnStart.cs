@@ -9,6 +9,6 @@ public class HideRendererOnStart : MonoBehaviour{
 	/// Awake runs before Start. This throws if the object has no MeshRenderer.
 	/// </summary>
 	private void Awake(){
-		base.GetComponent<MeshRenderer>().enabled = false;
+		GetComponent<MeshRenderer>().enabled = false;
 	}
 }
