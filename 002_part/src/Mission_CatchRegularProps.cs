@@ -18,7 +18,7 @@ public class Mission_CatchRegularProps : MissionBase
 	/// Parallel lists: one index gives the prop ID, its name (translated as "prop_" + name) and its
 	/// catch amount. Keep them equal in length and order.
 	/// </summary>
-	private List<int> propIDList = new List<int>{2,3,4,6,27};
+	private List<int> propIDList = new List<int>{(int)PoolHelper.Prop.barricades, (int)PoolHelper.Prop.statues, (int)PoolHelper.Prop.trees, (int)PoolHelper.Prop.donuts, (int)PoolHelper.Prop.presents};
 	private List<string> propNameList = new List<string>{"barricades", "statues", "trees", "donuts", "presents"};
 	public List<int> propAmountList = new List<int>{20, 15, 30, 10, 15};
 	public List<int> propXPList;

@@ -18,7 +18,7 @@ public class Mission_CatchSpecialProps : MissionBase
 	/// Parallel lists: one index picks ID, scenery, name and amount together. With one entry each,
 	/// the draw always lands on index 0.
 	/// </summary>
-	private List<int> propIDList = new List<int>{12};
+	private List<int> propIDList = new List<int>{(int)PoolHelper.Prop.pongballs};
 	private string scenery;
 	private List<string> sceneryList = new List<string>{"Glitchfield"};
 	private List<string> propNameList = new List<string>{"pongballs"};

@@ -33,7 +33,7 @@ public class Mission_FIXED3_CatchCoins : Mission_CatchRegularProps{
 		propXPList = new List<int>{25};
 		CoinValues();
 		// ID 0 feeds the inherited propsHit lookup, and the name builds the key "prop_coins".
-		propID = 0;
+		propID = (int)PoolHelper.Prop.coin;
 		propName = "coins";
 		missionTranslationID = "mission_catch_certain_prop";
 	
