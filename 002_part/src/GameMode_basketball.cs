@@ -43,7 +43,7 @@ public class GameMode_basketball : GameMode
         {
             return string.Empty;
         }
-        if (PresentsBank.Instance.FullClassUnlocked(16))
+        if (PresentsBank.Instance.FullClassUnlocked((int)MaterialProvider.AVATARGROUPS.SCIENTISTS))
         {
             return string.Empty;
         }
