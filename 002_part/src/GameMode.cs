@@ -41,7 +41,7 @@ public class GameMode : MonoBehaviour
 	public int minPlayers = 2;
 		
 	private int xpReq;
-	private string strg;
+	private string requiredFeature;
 	private string condition;
 	
 	public virtual void Awake()
@@ -65,10 +65,10 @@ public class GameMode : MonoBehaviour
 		// The required XP level shown is the feature's position in unlockOrder, e.g. index 5 shows
 		// "5"; a missing feature shows -1. This also fills condition, which CheckLockCondition
 		// returns.
-		strg = XPLevelManager.Instance.gameModeXPRequired[GameRoundsManager.scoreMode];
-		xpReq = XPLevelManager.Instance.unlockOrder.IndexOf(strg);
+		requiredFeature = XPLevelManager.Instance.gameModeXPRequired[GameRoundsManager.scoreMode];
+		xpReq = XPLevelManager.Instance.unlockOrder.IndexOf(requiredFeature);
 		condition = TranslationManager.GetUITranslation("gameModeMenu_xpLock", new Dictionary<string, string>() { {"xp", xpReq.ToString() } } );
-		return XPLevelManager.Instance.FeatureUnlocked(strg);
+		return XPLevelManager.Instance.FeatureUnlocked(requiredFeature);
 	}
 	
 	public virtual string CheckLockCondition()
