@@ -104,9 +104,9 @@ public class GameMode_basketball : GameMode
     /// </summary>
     public int AddTimeBonus()
     {
-        int mult = 3;
-        seconds = seconds + mult;
-        return mult;
+        int bonusSeconds = 3;
+        seconds = seconds + bonusSeconds;
+        return bonusSeconds;
     }
 
     /// <summary>
@@ -191,7 +191,7 @@ public class GameMode_basketball : GameMode
             miliseconds = 0;
 
             int highest = 0;
-            int players = 0;
+            int leaders = 0;
 
             // Strict greater-than keeps the lowest index among equal top scores.
             for (int i = 0; i < GameRoundsManager.PLAYERSCORE.Length; i++)
@@ -207,14 +207,14 @@ public class GameMode_basketball : GameMode
             {
                 if (GameRoundsManager.PLAYERSCORE[j] == highest)
                 {
-                    players++;
+                    leaders++;
                 }
             }
 
             // If the top score is shared, nothing ends yet. This includes all scores being 0.
             // Because timeUp stays set, play goes on and the check repeats until one player leads
             // alone.
-            if (players == 1)
+            if (leaders == 1)
             {
                 SoundManager.Instance.BeatPlay("!hooter_long_01");
                 // End the game
