@@ -15,9 +15,9 @@ public class GUI_CHICKENPOWER : MonoBehaviour {
 		}
 	}	
 
-	public  void SetPowerMaterial(bool which){
+	public  void SetPowerMaterial(bool on){
 		Material mat;
-		if(which) mat = superPowerActive;
+		if(on) mat = superPowerActive;
 		else mat = defaultMaterial;
 		foreach(Renderer rend in allRenderers){
 			// Assigning to material gives each renderer its own material instance.
@@ -31,16 +31,16 @@ public class GUI_CHICKENPOWER : MonoBehaviour {
 		HideTheChicken();
 	}
 	
-	public void Wiggle(bool which){
-		if(which){
+	public void Wiggle(bool on){
+		if(on){
 			for (int i = 0; i < wiggles.Length; i++)
 			{
-				if(which) wiggles[i].DOPlay();
+				if(on) wiggles[i].DOPlay();
 			}
 		} else {
 			for (int i = 0; i < wiggles.Length; i++)
 			{
-				if(!which) wiggles[i].DOPause();
+				if(!on) wiggles[i].DOPause();
 			}
 		}
 	}
