@@ -53,13 +53,13 @@ public class Mission_JumpWaves : MissionBase
 
 		// Progress is lifetime waves scored minus the value captured at mission start.
 		tempCurrent = GetLocalValue()-missionStartValue;
-		if ((int)tempCurrent != (int)current || initCheck)
+		if (tempCurrent != current || initCheck)
 		{
 			initCheck = false;
 			current = tempCurrent;
 			RenderGauge();
 
-			if ((int)current >= GetTarget())
+			if (current >= GetTarget())
 				MissionComplete();
 		}
 		

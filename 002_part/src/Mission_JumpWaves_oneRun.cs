@@ -52,13 +52,13 @@ public class Mission_JumpWaves_oneRun : MissionBase
 
 		// Progress is the run's waves beyond missionStartValue.
 		tempCurrent = GetLocalValue()-missionStartValue;
-		if ((int)tempCurrent != (int)current || initCheck)
+		if (tempCurrent != current || initCheck)
 		{
 			initCheck = false;
 			current = tempCurrent;
 			RenderGauge();
 
-			if ((int)current >= GetTarget())
+			if (current >= GetTarget())
 				MissionComplete();
 		}
 		

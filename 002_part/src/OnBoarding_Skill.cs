@@ -55,7 +55,7 @@ public class OnBoarding_Skill : TutorialBaseClass
 	bool SkillCharacterInRun()
 	{
 		foreach (PlayerIdentifier player in CreatePlayers.Instance.playersList) {
-			if (player != null && CharacterClassData.characterClasses[(int)player.avt[0]].type == CharacterClassDataSet.CharacterClassType.skills)
+			if (player != null && CharacterClassData.characterClasses[player.avt[0]].type == CharacterClassDataSet.CharacterClassType.skills)
 				return true;
 		}
 		return false;

@@ -43,7 +43,7 @@ public class PachinkoDropCoin : MonoBehaviour
         {
             GUIPachinko.Instance.ForceEndUserFF();
         }
-        if (!((double)trans.position.y <= -2.2))
+        if (!(trans.position.y <= -2.2))
         {
             return;
         }

@@ -25,7 +25,7 @@ public class PachinkoResultMulti : MonoBehaviour
     {
         if (localMulti != (int)PachinkoCartMultiplier.multiplier)
         {
-            localMulti = (int)PachinkoCartMultiplier.multiplier;
+            localMulti = PachinkoCartMultiplier.multiplier;
             tm.text = localMulti.ToString();
         }
     }

@@ -258,7 +258,7 @@ public class People : ObjectsClass
         rb.constraints = RigidbodyConstraints.None;
         // x runs from -5 to 0.4, so people mostly fly back; the off-centre point, up to 5.1 units,
         // adds spin.
-        myTempforce = new Vector3(GRND.Range(-5,0.4f), (float)GRND.Range(-5, 5), (float)GRND.Range(-5, 5));
+        myTempforce = new Vector3(GRND.Range(-5,0.4f), GRND.Range(-5, 5), GRND.Range(-5, 5));
         forceFactor = 400f;
 
         rb.AddForceAtPosition(myTempforce * forceFactor, transform.position + new Vector3(GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact)));        

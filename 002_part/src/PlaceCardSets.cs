@@ -168,7 +168,7 @@ public class PlaceCardSets : MonoBehaviour
                 // "insert_" is 7 characters long, so the rest must parse as an index valid for
                 // both specialsObjects and specialsHeight.
                 int index = int.Parse(str.Substring(7, str.Length-7));
-                go = (GameObject)Instantiate(specialsObjects[index]);
+                go = Instantiate(specialsObjects[index]);
                 go.transform.SetParent(transform, false);
                 go.transform.localPosition = new Vector3(0, positionY, 0);
                 
@@ -199,7 +199,7 @@ public class PlaceCardSets : MonoBehaviour
                 cdSet = CharacterClassData.characterClasses[(int)nameHelper];
                 classOrder.Add(cdSet.classId);
 				
-                go = (GameObject)Instantiate(cardSetPrefab.gameObject);
+                go = Instantiate(cardSetPrefab.gameObject);
                 go.transform.SetParent(transform, false);
                 go.transform.localPosition = new Vector3(0, positionY, 0);
 
