@@ -32,9 +32,7 @@ public class Mission_UnlockUniqueCharacters : MissionBase
 		missionTranslationID = "mission_unlock_unique_characters";
 		// Target falls from 2 at one owned character to 1 at three quarters of all possible,
 		// rounded up.
-		int rewardAmount = Mathf.CeilToInt(MathHelp.Remap(CharacterClassData.Instance.totalUniqueCharacters, 1, CharacterClassData.Instance.totalPossibleCharacters*0.75f, 2, 1));
-	
-		propAmount = rewardAmount;
+		propAmount = Mathf.CeilToInt(MathHelp.Remap(CharacterClassData.Instance.totalUniqueCharacters, 1, CharacterClassData.Instance.totalPossibleCharacters*0.75f, 2, 1));
 		missionXP = 250;
 	}
 	

@@ -15,9 +15,7 @@ public class MixedSlowFast : MonoBehaviour {
             GameObject.Find("SLOWWAVE").BroadcastMessage("SetFunction", "HideText");
             GameObject.Find("SLOWWAVE").BroadcastMessage("SetWait", 2f);
 
-            int rnd = GRND.NSR(1,3);
-
-            Persistence.SPAWNATTACH.BroadcastMessage("SetMixedSlowMode", rnd, SendMessageOptions.DontRequireReceiver);
+            Persistence.SPAWNATTACH.BroadcastMessage("SetMixedSlowMode", GRND.NSR(1,3), SendMessageOptions.DontRequireReceiver);
         }
     }
 

@@ -24,8 +24,7 @@ public class OverlayOptionsManager {
 
 		set {
 			// Writes only when the value changes, so repeated sets cost no prefs write.
-			bool temp = powerupCherryExplain;
-			if (value != temp) {
+			if (value != powerupCherryExplain) {
 				PlayerPrefsX.SetBool(powerupCherryExplainPrefsKey, value);
 			}
 		}
@@ -37,8 +36,7 @@ public class OverlayOptionsManager {
 		}
 		
 		set {
-			bool temp = scoreShareExplain;
-			if (value != temp) {
+			if (value != scoreShareExplain) {
 				PlayerPrefsX.SetBool(scoreShareExplainPrefsKey, value);
 			}
 		}
@@ -50,8 +48,7 @@ public class OverlayOptionsManager {
 		}
 		
 		set {
-			bool temp = cardsetOverlayShown;
-			if (value != temp) {
+			if (value != cardsetOverlayShown) {
 				PlayerPrefsX.SetBool(firstCharacterUnlockedPrefsKey, value);
 			}
 		}
@@ -63,8 +60,7 @@ public class OverlayOptionsManager {
 		}
 
 		set {
-			bool temp = firstDuplicateUnlocked;
-			if (value != temp) {
+			if (value != firstDuplicateUnlocked) {
 				PlayerPrefsX.SetBool(firstDuplicateUnlockedPrefsKey, value);
 			}
 		}
@@ -76,8 +72,7 @@ public class OverlayOptionsManager {
 		}
 		
 		set {
-			bool temp = hint4PlayersUnlocked;
-			if (value != temp) {
+			if (value != hint4PlayersUnlocked) {
 				PlayerPrefsX.SetBool(hint4PlayersUnlockedPrefsKey, value);
 			}
 		}
@@ -89,8 +84,7 @@ public class OverlayOptionsManager {
 		}
 		
 		set {
-			bool temp = hint8PlayersUnlocked;
-			if (value != temp) {
+			if (value != hint8PlayersUnlocked) {
 				PlayerPrefsX.SetBool(hint8PlayersUnlockedPrefsKey, value);
 			}
 		}

@@ -14,12 +14,11 @@ public class PachinkoStory : MonoBehaviour
     {
         // Rebuilt on each init, so pins added or removed since are picked up.
         coins = new List<PachinkoPin>();
-        Transform[] componentsInChildren = GetComponentsInChildren<Transform>();
-        foreach (Transform transform in componentsInChildren)
+        foreach (Transform child in GetComponentsInChildren<Transform>())
         {
-            if (transform.GetComponent<PachinkoPin>() != null)
+            if (child.GetComponent<PachinkoPin>() != null)
             {
-                cur = transform.GetComponent<PachinkoPin>();
+                cur = child.GetComponent<PachinkoPin>();
                 coins.Add(cur);
                 cur.InitPachinkoCoins();
             }
