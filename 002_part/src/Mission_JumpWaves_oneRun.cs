@@ -33,8 +33,8 @@ public class Mission_JumpWaves_oneRun : MissionBase
 		oneRunMission = true;
 		// Bonus waves shrink as the best score grows: best 1 gives +5 (target 6), best 150 gives
 		// +1 (target 151).
-		int reward = Mathf.CeilToInt(MathHelp.Remap(StatisticsManager.statsObject.highestWaveScore, 1, 150, 5, 1));;
-		propAmount = StatisticsManager.statsObject.highestWaveScore+reward;
+		int bonusWaves = Mathf.CeilToInt(MathHelp.Remap(StatisticsManager.statsObject.highestWaveScore, 1, 150, 5, 1));
+		propAmount = StatisticsManager.statsObject.highestWaveScore+bonusWaves;
 		missionXP = 200;
 	}
 	

@@ -14,7 +14,7 @@ public class Mission_Timer : MissionBase
 {
 	
 	private bool timerActive;
-	private DateTime current;
+	private DateTime now;
 	private DateTime tomorrow;
 	private int secondsUntilMidnight;
 	private int seconds;
@@ -26,7 +26,7 @@ public class Mission_Timer : MissionBase
 	
 	
 	private string lastTimer = string.Empty;
-	private float tempTimer;
+	private float refreshTimer;
 	
 	public Mission_Timer()
 	{
@@ -38,18 +38,18 @@ public class Mission_Timer : MissionBase
 		
 		if(timerActive){
 			
-			tempTimer = tempTimer + Time.deltaTime;
+			refreshTimer = refreshTimer + Time.deltaTime;
 			
 			// During unpaused play, refresh about once every 0.95 seconds. With no GUIGame, or
 			// while paused, refresh every frame.
-			if(tempTimer < 0.95f){
+			if(refreshTimer < 0.95f){
 				if(GUIGame.Instance != null){
 					if(!GUIGame.Instance.inGamePause){
 						return;
 					}
 				}
 			} else {
-				tempTimer = 0;
+				refreshTimer = 0;
 			}
 			
 			CalcTimeRemainingTillNextDay();
@@ -74,9 +74,9 @@ public class Mission_Timer : MissionBase
 	
 	private void CalcTimeRemainingTillNextDay(){
 		// The countdown uses DateTime.Now, while the day-change check uses Epoch.DateTimeNow.
-		current = DateTime.Now;
-		tomorrow = current.AddDays(1).Date;
-		secondsUntilMidnight = (int)(tomorrow - current).TotalSeconds;
+		now = DateTime.Now;
+		tomorrow = now.AddDays(1).Date;
+		secondsUntilMidnight = (int)(tomorrow - now).TotalSeconds;
 		// Fields are not zero-padded: 3725 seconds left shows as 1:2:5.
 		seconds = Mathf.CeilToInt(secondsUntilMidnight % 60);
 		minutes = (secondsUntilMidnight / 60) % 60;

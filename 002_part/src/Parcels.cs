@@ -19,7 +19,7 @@ public class Parcels : Props
         // parcel shows.
         int rnd = Random.Range(0, parcels.Length);
         // Uniform scale between 1 and 2.1.
-        float randy = Random.Range(1f, randomScale);
+        float scale = Random.Range(1f, randomScale);
         for (int i = 0; i < parcels.Length; i++)
         {
             if (parcels[i] != null)
@@ -35,7 +35,7 @@ public class Parcels : Props
             }
         }
 
-        modelRoot.localScale = new Vector3(randy, randy, randy);
+        modelRoot.localScale = new Vector3(scale, scale, scale);
 
         // Yaw ranges from -30 to 30.1 degrees. X and z stay at 1 degree.
         modelRoot.transform.localEulerAngles = new Vector3(1, Random.Range(-randomRot, randomRot + 0.1f), 1);

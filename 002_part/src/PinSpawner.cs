@@ -10,9 +10,9 @@ public class PinSpawner : MonoBehaviour
 
     private void Awake()
     {
-        GameObject temp = Instantiate(pinRoot);
-        temp.transform.parent = transform;
-        temp.transform.localPosition = Vector3.zero;
+        GameObject copy = Instantiate(pinRoot);
+        copy.transform.parent = transform;
+        copy.transform.localPosition = Vector3.zero;
         Object.Destroy(this);
     }
 }

@@ -172,13 +172,13 @@ public class PlaceCardSets : MonoBehaviour
                 go.transform.SetParent(transform, false);
                 go.transform.localPosition = new Vector3(0, positionY, 0);
                 
-                CardSet ss = go.GetComponent<CardSet>();
+                CardSet specialSet = go.GetComponent<CardSet>();
                 // A special with no CardSet is still placed, but it is left out of cardSetList and
                 // classOrder.
-                if(ss!=null)
+                if(specialSet!=null)
                 {
-                    cdSet = CharacterClassData.characterClasses[ss.characterClass];
-                    classOrder.Add(ss.characterClass);
+                    cdSet = CharacterClassData.characterClasses[specialSet.characterClass];
+                    classOrder.Add(specialSet.characterClass);
                     
                     tmpSet = go.GetComponent<CardSet>();
                     tmpSet.characterClass = cdSet.classId;
