@@ -39,7 +39,7 @@ public class PinPermanentBounce : MonoBehaviour
         pin.SetActive(false);
         // Pushes the coin away with force 850 within a radius of 10 from the pin.
         PachinkoDropCoin.Instance.rb.AddExplosionForce(850f, transform.position, 10f);
-        transGo = Object.Instantiate(PoolHelper.Instance.bombExplosionPachinko.gameObject.transform);
+        transGo = Instantiate(PoolHelper.Instance.bombExplosionPachinko.gameObject.transform);
         transGo.position = bomb.transform.position;
         SoundManager.Instance.BeatPlay("shot!", 0f, Random.Range(0.2f, 0.6f));
     }

@@ -13,6 +13,6 @@ public class PinSpawner : MonoBehaviour
         GameObject copy = Instantiate(pinRoot);
         copy.transform.parent = transform;
         copy.transform.localPosition = Vector3.zero;
-        Object.Destroy(this);
+        Destroy(this);
     }
 }
