@@ -36,10 +36,10 @@ public class PlayerSwipeController : MonoBehaviour
         EnvironmentManager.Instance.HardSetWeather(EnvironmentManager.Type.swipeScene);
         this.pID = _pID;
         Debug.Log("Init PlayerSwipeController");
-        this.startPos = base.transform.position;
-        this.rb = base.GetComponent<Rigidbody>();
-        this.trans = base.transform;
-        base.GetComponent<BoxCollider>().material = MaterialProvider.Instance.iceMaterial;
+        this.startPos = transform.position;
+        this.rb = GetComponent<Rigidbody>();
+        this.trans = transform;
+        GetComponent<BoxCollider>().material = MaterialProvider.Instance.iceMaterial;
         // X is frozen, so the piece can only slide along z.
         this.constraints = this.rb.constraints;
         this.rb.constraints = (RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezeRotation);
@@ -47,14 +47,14 @@ public class PlayerSwipeController : MonoBehaviour
 
     public void OnDespawned()
     {
-        UnityEngine.Object.Destroy(this);
+        Destroy(this);
     }
 
     private void OnDestroy()
     {
         Debug.Log("Destroy PlayerSwipeController");
         // Clears the ice material and gives back the body's constraints, so neither persists after this component is removed.
-        base.GetComponent<BoxCollider>().material = null;
+        GetComponent<BoxCollider>().material = null;
         this.rb.constraints = this.constraints;
     }
 
@@ -98,7 +98,7 @@ public class PlayerSwipeController : MonoBehaviour
     private void Update()
     {
         this.velocity = this.rb.velocity;
-        this.tempPos = base.transform.position;
+        this.tempPos = transform.position;
         switch (this.controllerType)
         {
             case 0:

@@ -10,7 +10,7 @@ public class Reloader : MonoBehaviour
 		if (Persistence.Instance != null)
 		{
 			// Destroy is deferred to frame end, so Instance may stay non-null briefly.
-			UnityEngine.Object.Destroy(Persistence.Instance.gameObject);
+			Destroy(Persistence.Instance.gameObject);
 		}
 		Resources.UnloadUnusedAssets();
 		GC.Collect();
