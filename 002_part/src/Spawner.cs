@@ -52,12 +52,12 @@ public class Spawner : MonoBehaviour {
 	private int highValSmallHops = 4;
 	private int highValSmallHopsSlowSpawn = 8;
 	private float waveOffsetFactor = 0.22f;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt spawnProbCounter;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt coinSpawnCounter;
+	private ObscuredInt spawnProbCounter;
+	private ObscuredInt coinSpawnCounter;
 	private bool firstGo=true;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredBool slowMode=false;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt slowWaitCounter=0;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredBool forceSlowSpawn=false;
+	private ObscuredBool slowMode=false;
+	private ObscuredInt slowWaitCounter=0;
+	private ObscuredBool forceSlowSpawn=false;
 	public bool SpeedMixPossible=false;
 	private float spawnOffset=0;
 	
