@@ -55,7 +55,7 @@ public class Props : ObjectsClass
 
         SoundPlay(yells, true);
         // Force x is always negative; the off-centre point, up to 5.1 units, adds spin.
-        Vector3 myforce = new Vector3((float)GRND.Range(-10, -1), (float)GRND.Range(-5, 5), (float)GRND.Range(-2, 2));
+        Vector3 myforce = new Vector3(GRND.Range(-10, -1), GRND.Range(-5, 5), GRND.Range(-2, 2));
         float rndFact = 5.1f;
         rb.AddForceAtPosition(myforce * 400f, transform.position + new Vector3(GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact), GRND.Range(-rndFact, rndFact)));
 

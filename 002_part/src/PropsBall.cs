@@ -68,7 +68,7 @@ public class PropsBall : ObjectsClass
         SoundPlay(yells, true);
 
         transform.parent = Persistence.SPAWNATTACH;
-        Vector3 myforce = new Vector3((float)GRND.Range(-10, -1), (float)GRND.Range(1, 20), 0);
+        Vector3 myforce = new Vector3(GRND.Range(-10, -1), GRND.Range(1, 20), 0);
         float rndFact = 20.1f;
 
         // The ball gets a random spin of up to 20.1 on each axis.
