@@ -22,7 +22,7 @@ public class RandomAvatarViz : MonoBehaviour {
 		AvatarDespawn();
 		var group = MaterialProvider.AVATARGROUPLIST[(int)AvatarGroupMode];
 		if(avatarSubNumber >= 0 && avatarSubNumber < group.Count) {
-			avatar = (GameObject)Instantiate(group[avatarSubNumber], transform.position, transform.rotation);
+			avatar = Instantiate(group[avatarSubNumber], transform.position, transform.rotation);
 			avatar.transform.parent = transform;
 		}
 		if(myPeople == null) myPeople = GetComponentInParent<People>();

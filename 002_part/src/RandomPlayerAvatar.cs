@@ -21,7 +21,7 @@ public class RandomPlayerAvatar : MonoBehaviour {
 		if(avt[0] < 0 || avt[0] >= MaterialProvider.AVATARGROUPLIST.Length) return;
 		List<GameObject> group = MaterialProvider.AVATARGROUPLIST[avt[0]];
 		if(avt[1] < 0 || avt[1] >= group.Count) return;
-		avatar = (GameObject)Instantiate(group[avt[1]], transform.position, transform.rotation);
+		avatar = Instantiate(group[avt[1]], transform.position, transform.rotation);
 		avatar.transform.parent = transform;
 		avatar.BroadcastMessage("RequestUpdate", this, SendMessageOptions.DontRequireReceiver);
 	}
