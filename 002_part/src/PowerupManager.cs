@@ -35,7 +35,7 @@ public class PowerupManager : MonoBehaviour {
 	/// outside the start screen, or while one is already in force.
 	/// </summary>
 	public void ChoosePowerUp(int type) {
-		if(type <= 0 || (int)CoinBank.POWERUPS <= 0 || CURRENTPOWERUP != PowerUpType.nopowerupInUse || Control.Instance.mode != Control.State.startscreen) return;
+		if(type <= 0 || CoinBank.POWERUPS <= 0 || CURRENTPOWERUP != PowerUpType.nopowerupInUse || Control.Instance.mode != Control.State.startscreen) return;
 		CURRENTPOWERUP = (PowerUpType)type;
 		CoinBank.Instance.RemovePowerUp();
 		StatisticsManager.statsObject.powerUpsUsed++;

@@ -219,7 +219,7 @@ public class Spawner : MonoBehaviour {
 		
 		if(EnvironmentManager.Instance.currentEnviroSpawner.noSlowSpawns) return;
 
-		if(((bool)(slowMode) || (bool)(forceSlowSpawn)) || EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn) {
+		if((slowMode || forceSlowSpawn) || EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn) {
 			
 			// spawnProbCounter is the roll range; once it reaches 2 it drops straight to 1.
 			if(spawnProbCounter==2) spawnProbCounter=1;
@@ -408,7 +408,7 @@ public class Spawner : MonoBehaviour {
 		
 		firstGo=false;
 		
-		if(!(bool)(Control.tutorialRun)) {
+		if(!Control.tutorialRun) {
 			// Announced at most once per Spawner, and only if the record being passed is above 5.
 			if(Control.wave+1>Control.Instance.checkHighScore && !highscoreAnncounced  && Control.Instance.checkHighScore>5) {
 				highscoreAnncounced=true;
@@ -453,7 +453,7 @@ public class Spawner : MonoBehaviour {
 
 		// coinSpawnCounter counts skipped coin rolls; at 0, coins are forced. A full coin wave is
 		// only possible before wave 30.
-		if(waveRandom!=0 || (int)coinSpawnCounter==0) {
+		if(waveRandom!=0 || coinSpawnCounter==0) {
 			
 			if(GRND.NSR(0,50)==0 && !bankerWaveSpawn && Control.wave<30) {
 				SpawnFullCoinwave();
