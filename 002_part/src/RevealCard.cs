@@ -224,8 +224,7 @@ public class RevealCard : CollectorsCard, IPointerClickHandler
             // A first coin purchase always gives class 14 with a random character from 0 to 3.
             if (numCharacters == 0)
             {
-                var selection = UnityEngine.Random.Range(0, 4);
-                avt = new[] {14, selection};
+                avt = new[] {14, UnityEngine.Random.Range(0, 4)};
             }
             else
             {

@@ -185,9 +185,8 @@ public class Spawner : MonoBehaviour {
 				
 				currentSpawnMode=SpawnMode.slowMix;
 				
-				int slowdownEntry=GRND.NSR(1,3);
 				// Published so other scripts can read the seed for this wave.
-				CURRENTSLOWDOWSEED=slowdownEntry;
+				CURRENTSLOWDOWSEED=GRND.NSR(1,3);
 				
 			} else {
 				if(SnailSignManager.Instance!=null)
