@@ -30,9 +30,9 @@ public class RandomDouble : MonoBehaviour
 
     public TextMeshProUGUI doublesType;
     
-    private int obsc;
+    private int duplicateIndex;
 
-    private ObscuredInt[] obscChar = new ObscuredInt[2];
+    private ObscuredInt[] duplicateCharacter = new ObscuredInt[2];
 
     private CharacterClassDataSet charClass;
 
@@ -50,19 +50,19 @@ public class RandomDouble : MonoBehaviour
         // With no duplicates left, the card falls back to class 1, character 1.
         if (CharacterClassData.Instance.AvailableDuplicates.Count > 0)
         {
-            obsc = GRND.Range(0, CharacterClassData.Instance.AvailableDuplicates.Count);
+            duplicateIndex = GRND.Range(0, CharacterClassData.Instance.AvailableDuplicates.Count);
             
-            obscChar = CharacterClassData.Instance.AvailableDuplicates[obsc];
+            duplicateCharacter = CharacterClassData.Instance.AvailableDuplicates[duplicateIndex];
         }
         else
         {
-            obscChar[0] = 1;
-            obscChar[1] = 1;
+            duplicateCharacter[0] = 1;
+            duplicateCharacter[1] = 1;
         }
         
         
-        avt[0] = obscChar[0];
-        avt[1] = obscChar[1];
+        avt[0] = duplicateCharacter[0];
+        avt[1] = duplicateCharacter[1];
         
         SpawnCardAvatar();
 
@@ -86,7 +86,7 @@ public class RandomDouble : MonoBehaviour
 
         myCardChar.text = myClassSet.cardCharList[avt[1]];
         charClass = CharacterClassData.characterClasses[avt[0]];
-        var card = myClassSet.cardInfo;
+        var perkText = myClassSet.cardInfo;
 
         var tooMany = true;
 
@@ -138,8 +138,8 @@ public class RandomDouble : MonoBehaviour
         
         // Fills the "@value" placeholder. For example, "+@value%" with a perkFactor of 5 becomes
         // "+5%".
-        card = card.Replace("@value", myClassSet.perkFactor.ToString());
-        myClassPerk.text = card;
+        perkText = perkText.Replace("@value", myClassSet.perkFactor.ToString());
+        myClassPerk.text = perkText;
         
         cardAvatar.RefreshMaterial();
     }

@@ -346,17 +346,17 @@ public class RevealCard : CollectorsCard, IPointerClickHandler
             doublesType.text = CharacterClassData.characterClasses[avt[0]].currentAvailability[avt[1]].ToString();
         }
 
-        var card = myClassSet.cardInfo;
+        var perkText = myClassSet.cardInfo;
         
-        card = card.Replace("@value", myClassSet.perkFactor.ToString());
+        perkText = perkText.Replace("@value", myClassSet.perkFactor.ToString());
 
         // Named classes show the character name in place of the perk text.
         if (myClassSet.useNamesForClassname)
         {
-            card = myClassSet.characterNames[avt[1]];
+            perkText = myClassSet.characterNames[avt[1]];
         }
         
-        myClassPerk.text = card;
+        myClassPerk.text = perkText;
 
         if (cardRibbon != null)
         {
