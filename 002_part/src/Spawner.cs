@@ -74,7 +74,7 @@ public class Spawner : MonoBehaviour {
 
 	public static bool randomFirstSpawn=false;
 	public Transform FAKER;
-	private bool highscoreAnncounced=false;
+	private bool highscoreAnnounced=false;
 	private bool celebrationShown=false;
 
 
@@ -152,11 +152,11 @@ public class Spawner : MonoBehaviour {
 
 		CURRENTSLOWDOWNWAVE=Control.wave;
 
-		int c=GRND.NSR(0,3);
+		int mixRoll=GRND.NSR(0,3);
 
-		// With one player c is never 0, so slowMix is never chosen.
+		// With one player mixRoll is never 0, so slowMix is never chosen.
 		if(Control.PLAYERS==1) {
-			c=1;
+			mixRoll=1;
 		}
 
 		if(SnailSignManager.Instance!=null)
@@ -179,7 +179,7 @@ public class Spawner : MonoBehaviour {
 
 		} else {
 
-			if(SpeedMixPossible && c==0) {
+			if(SpeedMixPossible && mixRoll==0) {
 				if(SnailSignManager.Instance!=null)
 					SnailSignManager.Instance.SetSlowSpeedMode(true);
 				
@@ -367,11 +367,11 @@ public class Spawner : MonoBehaviour {
 				SpeedMixPossible=false;
 				
 				// -1 means no override; out-of-range indices are ignored.
-				int manuelSpawnOverrideCHeat=Persistence.Instance.manualWaveToSpawn;
+				int manualWaveToSpawn=Persistence.Instance.manualWaveToSpawn;
 				
-				if(manuelSpawnOverrideCHeat!=-1) {
-					if(manuelSpawnOverrideCHeat<obstacles.Length) {
-						nextObject=obstacles[manuelSpawnOverrideCHeat];
+				if(manualWaveToSpawn!=-1) {
+					if(manualWaveToSpawn<obstacles.Length) {
+						nextObject=obstacles[manualWaveToSpawn];
 					}
 				}
 				
@@ -409,8 +409,8 @@ public class Spawner : MonoBehaviour {
 		
 		if(!Control.tutorialRun) {
 			// Announced at most once per Spawner, and only if the record being passed is above 5.
-			if(Control.wave+1>Control.Instance.checkHighScore && !highscoreAnncounced  && Control.Instance.checkHighScore>5) {
-				highscoreAnncounced=true;
+			if(Control.wave+1>Control.Instance.checkHighScore && !highscoreAnnounced  && Control.Instance.checkHighScore>5) {
+				highscoreAnnounced=true;
 
 				newGo=PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.newHighscoreIngame).gameObject;
 				PoolConflictHelper.AddSpawn(newGo.transform);
