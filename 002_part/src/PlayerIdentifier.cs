@@ -18,9 +18,9 @@ public class PlayerIdentifier : MonoBehaviour {
 	/// A first spawn takes the slot's character from the lineup the crew just stored; respawns
 	/// keep the character they are given.
 	/// </summary>
-	public void ReceivePlayerNum(int num, int[] spawnAva, CreatePlayers.SpawnMode mode) {
-		myPlayerNum = num;
-		avt = mode == CreatePlayers.SpawnMode.init ? PlayersManager.Instance.GetMyLastCharacter(num) : new int[] { spawnAva[0], spawnAva[1] };
+	public void ReceivePlayerNum(int playerNum, int[] spawnAva, CreatePlayers.SpawnMode mode) {
+		myPlayerNum = playerNum;
+		avt = mode == CreatePlayers.SpawnMode.init ? PlayersManager.Instance.GetMyLastCharacter(playerNum) : new int[] { spawnAva[0], spawnAva[1] };
 		myPlayerController = GetComponent<PlayerController>();
 		plc = GetComponentInChildren<RandomPlayerAvatar>();
 		if(plc != null) plc.SpawnAvatar(avt);

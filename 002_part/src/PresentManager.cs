@@ -31,14 +31,14 @@ public class PresentManager {
 
 	static private float currentPresentDelay {
 		get {
-			int r = presentsReceived;
+			int received = presentsReceived;
 			// With no gifts received there is no wait.
-			if (r < 1) {
+			if (received < 1) {
 				return 0.0f;
-			} else if (r > presentDelayTimes.Length) {
+			} else if (received > presentDelayTimes.Length) {
 				return presentDelayTimes[presentDelayTimes.Length - 1];
 			} else {
-				return presentDelayTimes[r - 1];
+				return presentDelayTimes[received - 1];
 			}
 		}
 	}
