@@ -224,8 +224,7 @@ public class RevealCard : CollectorsCard, IPointerClickHandler
             // A first coin purchase always gives class 14 with a random character from 0 to 3.
             if (numCharacters == 0)
             {
-                var selection = UnityEngine.Random.Range(0, 4);
-                avt = new[] {14, selection};
+                avt = new[] {14, UnityEngine.Random.Range(0, 4)};
             }
             else
             {
@@ -347,17 +346,17 @@ public class RevealCard : CollectorsCard, IPointerClickHandler
             doublesType.text = CharacterClassData.characterClasses[avt[0]].currentAvailability[avt[1]].ToString();
         }
 
-        var card = myClassSet.cardInfo;
+        var perkText = myClassSet.cardInfo;
         
-        card = card.Replace("@value", myClassSet.perkFactor.ToString());
+        perkText = perkText.Replace("@value", myClassSet.perkFactor.ToString());
 
         // Named classes show the character name in place of the perk text.
         if (myClassSet.useNamesForClassname)
         {
-            card = myClassSet.characterNames[avt[1]];
+            perkText = myClassSet.characterNames[avt[1]];
         }
         
-        myClassPerk.text = card;
+        myClassPerk.text = perkText;
 
         if (cardRibbon != null)
         {

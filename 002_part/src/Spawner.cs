@@ -52,12 +52,12 @@ public class Spawner : MonoBehaviour {
 	private int highValSmallHops = 4;
 	private int highValSmallHopsSlowSpawn = 8;
 	private float waveOffsetFactor = 0.22f;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt spawnProbCounter;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt coinSpawnCounter;
+	private ObscuredInt spawnProbCounter;
+	private ObscuredInt coinSpawnCounter;
 	private bool firstGo=true;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredBool slowMode=false;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredInt slowWaitCounter=0;
-	private CodeStage.AntiCheat.ObscuredTypes.ObscuredBool forceSlowSpawn=false;
+	private ObscuredBool slowMode=false;
+	private ObscuredInt slowWaitCounter=0;
+	private ObscuredBool forceSlowSpawn=false;
 	public bool SpeedMixPossible=false;
 	private float spawnOffset=0;
 	
@@ -74,7 +74,7 @@ public class Spawner : MonoBehaviour {
 
 	public static bool randomFirstSpawn=false;
 	public Transform FAKER;
-	private bool highscoreAnncounced=false;
+	private bool highscoreAnnounced=false;
 	private bool celebrationShown=false;
 
 
@@ -152,11 +152,11 @@ public class Spawner : MonoBehaviour {
 
 		CURRENTSLOWDOWNWAVE=Control.wave;
 
-		int c=GRND.NSR(0,3);
+		int mixRoll=GRND.NSR(0,3);
 
-		// With one player c is never 0, so slowMix is never chosen.
+		// With one player mixRoll is never 0, so slowMix is never chosen.
 		if(Control.PLAYERS==1) {
-			c=1;
+			mixRoll=1;
 		}
 
 		if(SnailSignManager.Instance!=null)
@@ -179,15 +179,14 @@ public class Spawner : MonoBehaviour {
 
 		} else {
 
-			if(SpeedMixPossible && c==0) {
+			if(SpeedMixPossible && mixRoll==0) {
 				if(SnailSignManager.Instance!=null)
 					SnailSignManager.Instance.SetSlowSpeedMode(true);
 				
 				currentSpawnMode=SpawnMode.slowMix;
 				
-				int slowdownEntry=GRND.NSR(1,3);
 				// Published so other scripts can read the seed for this wave.
-				CURRENTSLOWDOWSEED=slowdownEntry;
+				CURRENTSLOWDOWSEED=GRND.NSR(1,3);
 				
 			} else {
 				if(SnailSignManager.Instance!=null)
@@ -219,7 +218,7 @@ public class Spawner : MonoBehaviour {
 		
 		if(EnvironmentManager.Instance.currentEnviroSpawner.noSlowSpawns) return;
 
-		if(((bool)(slowMode) || (bool)(forceSlowSpawn)) || EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn) {
+		if((slowMode || forceSlowSpawn) || EnvironmentManager.Instance.currentEnviroSpawner.forceSlowSpawn) {
 			
 			// spawnProbCounter is the roll range; once it reaches 2 it drops straight to 1.
 			if(spawnProbCounter==2) spawnProbCounter=1;
@@ -368,11 +367,11 @@ public class Spawner : MonoBehaviour {
 				SpeedMixPossible=false;
 				
 				// -1 means no override; out-of-range indices are ignored.
-				int manuelSpawnOverrideCHeat=Persistence.Instance.manualWaveToSpawn;
+				int manualWaveToSpawn=Persistence.Instance.manualWaveToSpawn;
 				
-				if(manuelSpawnOverrideCHeat!=-1) {
-					if(manuelSpawnOverrideCHeat<obstacles.Length) {
-						nextObject=obstacles[manuelSpawnOverrideCHeat];
+				if(manualWaveToSpawn!=-1) {
+					if(manualWaveToSpawn<obstacles.Length) {
+						nextObject=obstacles[manualWaveToSpawn];
 					}
 				}
 				
@@ -408,10 +407,10 @@ public class Spawner : MonoBehaviour {
 		
 		firstGo=false;
 		
-		if(!(bool)(Control.tutorialRun)) {
+		if(!Control.tutorialRun) {
 			// Announced at most once per Spawner, and only if the record being passed is above 5.
-			if(Control.wave+1>Control.Instance.checkHighScore && !highscoreAnncounced  && Control.Instance.checkHighScore>5) {
-				highscoreAnncounced=true;
+			if(Control.wave+1>Control.Instance.checkHighScore && !highscoreAnnounced  && Control.Instance.checkHighScore>5) {
+				highscoreAnnounced=true;
 
 				newGo=PoolManager.Pools["Game"].Spawn(PoolHelper.Instance.newHighscoreIngame).gameObject;
 				PoolConflictHelper.AddSpawn(newGo.transform);
@@ -453,7 +452,7 @@ public class Spawner : MonoBehaviour {
 
 		// coinSpawnCounter counts skipped coin rolls; at 0, coins are forced. A full coin wave is
 		// only possible before wave 30.
-		if(waveRandom!=0 || (int)coinSpawnCounter==0) {
+		if(waveRandom!=0 || coinSpawnCounter==0) {
 			
 			if(GRND.NSR(0,50)==0 && !bankerWaveSpawn && Control.wave<30) {
 				SpawnFullCoinwave();
