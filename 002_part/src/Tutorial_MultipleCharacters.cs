@@ -47,7 +47,7 @@ public class Tutorial_MultipleCharacters : TutorialBaseClass
             if (StatisticsManager.totalGamesStartedThisSession == 0) return;
 
             if (StatisticsManager.statsObject.highestWaveScore >= 10 && StatisticsManager.statsObject.timesPlayed >= 5 + result && Control.PLAYERS == 1
-                && (int)XPLevelManager.XPLevel >= 2 //out of factory
+                && XPLevelManager.XPLevel >= 2 //out of factory
                 && currentStep == Steps.none)
             {
                 Step1();

@@ -23,7 +23,7 @@ public class UnlockModule_Bankers : UnlockModule_Base
     
     public override void GameEnded()
     {
-        if(StatisticsManager.statsObject.totalTicketInGame >= (int)GameSettings.COINSBANK_BANKERTICKETSUNLOCK)
+        if(StatisticsManager.statsObject.totalTicketInGame >= GameSettings.COINSBANK_BANKERTICKETSUNLOCK)
         {
             CharacterClassData.Instance.ConditionUnlockClass(classNum);
             CharacterBank.Instance.UnlockCardSet(classNum);

@@ -49,7 +49,7 @@ public class UnlockModule_Base
 	public virtual void Redeem(int xpLevel)
 	{
 		CharacterClassDataSet set = CharacterClassData.characterClasses[classNum];
-		if (!set.needsRedeeming || set.xpUnlockLevel != xpLevel || (int)XPLevelManager.XPLevel < xpLevel)
+		if (!set.needsRedeeming || set.xpUnlockLevel != xpLevel || XPLevelManager.XPLevel < xpLevel)
 			return;
 
 		SetCharacter(Random.Range(0, set.NumOfCharacterInClass));

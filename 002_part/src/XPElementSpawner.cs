@@ -31,7 +31,7 @@ public class XPElementSpawner : MonoBehaviour
 		}
 		for (int level = 0; level < order.Count; level++) {
 			string line = TranslationManager.GetUITranslation("generic_level") + " " + level + ": " + TranslationManager.GetUITranslation("xpfeature_" + order[level]);
-			if (level > (int)XPLevelManager.XPLevel)
+			if (level > XPLevelManager.XPLevel)
 				line = "<color=#808080>" + line + "</color>";
 			elements[level].SetActive(true);
 			elements[level].BroadcastMessage("SetText", line, SendMessageOptions.DontRequireReceiver);

@@ -76,7 +76,7 @@ public class XPLevelManager : MonoBehaviour
 
 	public bool FeatureUnlocked(string feature)
 	{
-		return unlockOrder.IndexOf(feature) <= (int)XPLevel;
+		return unlockOrder.IndexOf(feature) <= XPLevel;
 	}
 
 	public int GetPointsLength()
@@ -129,7 +129,7 @@ public class XPLevelManager : MonoBehaviour
 		if (!runPaid) {
 			runPaid = true;
 			points[0] = Control.Instance.wavesBeaten;
-			points[1] = (int)StatisticsManager.perRunCoinsCollected;
+			points[1] = StatisticsManager.perRunCoinsCollected;
 			points[2] = PeopleHit() - peopleAtStart;
 			points[3] = SkillActions() - skillsAtStart;
 
