@@ -33,7 +33,7 @@ public class UnlockModule_Specials3 : UnlockModule_Base
             return;
 
         // Indexes 0 to 3 map one to one to the four stats passed in CheckUnlockConditions.
-        if ((int)currentValues[currentCharacter] >= (int)individualTargets[currentCharacter])
+        if (currentValues[currentCharacter] >= individualTargets[currentCharacter])
         {
             if (currentCharacter == 0)
                 UnlockAndAchievement("achievement_collect_parcels");
