@@ -394,13 +394,13 @@ public class TeaserContainer : MonoBehaviour
 		// tried first, and Twitter only if Facebook was not picked.
 		if (instances.Count < maxEntries && !SocialRewardManager.facebookReward && probability <= facebookTeaserProbability && !PresentManager.isPresentReady && SystemOrientation.REALDEVICE == SystemOrientation.RealDevice.mobilePhone)
 		{
-			facebookRewardTeaser = InstantiateTeaser(maxEntries - 1 - instances.Count, facebookForCoins, (System.Action)SocialRewardManager.FacebookClick, "facebook like reward");
+			facebookRewardTeaser = InstantiateTeaser(maxEntries - 1 - instances.Count, facebookForCoins, SocialRewardManager.FacebookClick, "facebook like reward");
 			instances.Add(facebookRewardTeaser);
 			socialTeaserPicked = true;
 		}
 		if (instances.Count < maxEntries && !SocialRewardManager.twitterReward && probability <= twitterTeaserProbability && !PresentManager.isPresentReady && SystemOrientation.REALDEVICE == SystemOrientation.RealDevice.mobilePhone && socialTeaserPicked == false)
 		{
-			twitterRewardTeaser = InstantiateTeaser(maxEntries - 1 - instances.Count, twitterForCoins, (System.Action)SocialRewardManager.TwitterClick, "twitter follow reward");
+			twitterRewardTeaser = InstantiateTeaser(maxEntries - 1 - instances.Count, twitterForCoins, SocialRewardManager.TwitterClick, "twitter follow reward");
 			instances.Add(twitterRewardTeaser);
 		}
 		
@@ -549,7 +549,7 @@ public class TeaserContainer : MonoBehaviour
 	{
 		if (prefab != null)
 		{
-			GameObject teaserInstance = GameObject.Instantiate(prefab.gameObject) as GameObject;
+			GameObject teaserInstance = GameObject.Instantiate(prefab.gameObject);
 			// Kept inactive while it is parented, placed and initialized, and only activated once
 			// the tween is set up.
 			teaserInstance.SetActive(false);
@@ -629,8 +629,8 @@ public class TeaserContainer : MonoBehaviour
 		coinsRunDoubled = true;
 		ReturnedToTeasers();
 		SoundManager.Instance.TempMute(false);
-		// Adds the run's coins a second time, which doubles them; the cast drops any fraction.
-		CoinBank.Instance.AddCoins((int)StatisticsManager.perRunCoinsCollected);
+		// Adds the run's coins a second time, which doubles them.
+		CoinBank.Instance.AddCoins(StatisticsManager.perRunCoinsCollected);
         AnalyticsManager.Instance.DoubleRunCoinsAdWatched();
         SupersonicAds.Instance.LastVideoAdWatchTime = Epoch.DateTimeNow();
 	}
