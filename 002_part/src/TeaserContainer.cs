@@ -272,11 +272,11 @@ public class TeaserContainer : MonoBehaviour
 		// At an aspect of 0.5 or below, the whole stack is scaled to 90%.
 		if (ScreenOrientationManager.aspect <= 0.5f)
 		{
-			transform.localScale = new UnityEngine.Vector3(0.9f, 0.9f, 0.9f);
+			transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 		}
 		else
 		{
-			transform.localScale = new UnityEngine.Vector3(1.0f, 1.0f, 1.0f);
+			transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 		}
 	}
 
