@@ -98,7 +98,7 @@ public class TicketManager : MonoBehaviour {
 				spawnedFullSlowTicketWave = true;
 				Debug.Log("######################## RARE TICKETWAVE!!! #########################");
 				foreach(SubSpawner ss in coinSubSpawners){
-					ss.mySpawnObject = PoolHelper.Instance.propsGameObjects[26].transform;
+					ss.mySpawnObject = PoolHelper.Instance.propsGameObjects[(int)PoolHelper.Prop.ticket].transform;
 
 				}
 		 	}
@@ -111,7 +111,7 @@ public class TicketManager : MonoBehaviour {
 				foreach(SubSpawner ss in coinSubSpawners){
 					// Each coin sub-spawner independently has an even chance of spawning tickets.
 					if(UnityEngine.Random.Range(0,2)==0){
-						ss.mySpawnObject = PoolHelper.Instance.propsGameObjects[26].transform;
+						ss.mySpawnObject = PoolHelper.Instance.propsGameObjects[(int)PoolHelper.Prop.ticket].transform;
 				
 					}
 				}

@@ -3,7 +3,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Unlocks this class once propsHit[36] reaches setTarget; the check runs after each wave, the
+/// Unlocks this class once propsHit[monolith] reaches setTarget; the check runs after each wave, the
 /// unlock happens when the game ends.
 /// </summary>
 public class UnlockModule_Odyssey : UnlockModule_Base
@@ -91,7 +91,7 @@ public class UnlockModule_Odyssey : UnlockModule_Base
 
         // Reaching the target starts the monolith incident once; eventHappened and doCheck then
         // stop further checks this session.
-        if (StatisticsManager.statsObject.propsHit[36] >= setTarget)
+        if (StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.monolith] >= setTarget)
         {
             IncidentManager.Instance.StartIncident(IncidentManager.Incident.monolith);
             eventHappened = true;

@@ -50,7 +50,7 @@ public class UnlockModule_Specials3 : UnlockModule_Base
     {
         #region singleCharacters
 
-        CheckCharacter(0, StatisticsManager.statsObject.propsHit[27]);
+        CheckCharacter(0, StatisticsManager.statsObject.propsHit[(int)PoolHelper.Prop.presents]);
         CheckCharacter(1, MissionManager.Instance.SnowMissionsCompleted);
         CheckCharacter(2, StatisticsManager.statsObject.powerUpsUsed);
         // Total seconds are truncated to whole seconds by the int cast.
