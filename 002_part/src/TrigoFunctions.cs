@@ -15,7 +15,7 @@ public static class TrigoFunctions{
 	/// Returns degrees in (-180, 180]; for example, (0, 1) gives 90.
 	/// </summary>
 	public static float PointToAngle(Vector2 tPoint){
-		return Mathf.Atan2(tPoint.y, tPoint.x) * 180f / 3.14159274f;
+		return Mathf.Atan2(tPoint.y, tPoint.x) * 180f / Mathf.PI;
 	}
 	
 	/// <summary>
