@@ -13,9 +13,9 @@ public class TouchReposChild : MonoBehaviour {
     {
         // Width per player; the tiny addend keeps a zero player count from dividing by zero. With
         // 4 players, player 1 gets x offset -0.125 + 0.25 = 0.125.
-        float posF = 1f / (Control.PLAYERS + 0.000001f);
+        float playerWidth = 1f / (Control.PLAYERS + 0.000001f);
 
-        gameObject.GetComponent<ButtonPositioning>().offset = new Vector2(-posF/2f + posF*myPlayerNum, 0.05f);
+        gameObject.GetComponent<ButtonPositioning>().offset = new Vector2(-playerWidth/2f + playerWidth*myPlayerNum, 0.05f);
         gameObject.GetComponent<ButtonPositioning>().DoPositioning();
     }
 }

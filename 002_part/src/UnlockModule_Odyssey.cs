@@ -15,12 +15,12 @@ public class UnlockModule_Odyssey : UnlockModule_Base
 
     public override void PostInit()
     {
-        string text = TranslationManager.GetCharacterTranslation("class33_condition", new Dictionary<string, string>
+        string lockCondition = TranslationManager.GetCharacterTranslation("class33_condition", new Dictionary<string, string>
             {
                 {"amount", setTarget.ToString()}
             });
 
-        CharacterClassData.characterClasses[classNum].lockCondition = text;
+        CharacterClassData.characterClasses[classNum].lockCondition = lockCondition;
     }
 
     public UnlockModule_Odyssey()

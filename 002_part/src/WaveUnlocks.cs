@@ -46,17 +46,17 @@ public class WaveUnlocks : MonoBehaviour {
 	public void CheckForInitUnlock() {
 		
 
-		int tmp;
+		int unlockWave;
 
 		for(int i=0;i<nextUnlocks.Count;i++) {
 
-			tmp=nextUnlocks[i];
+			unlockWave=nextUnlocks[i];
 
-			if(tmp<=StatisticsManager.statsObject.highestWaveScore) {
+			if(unlockWave<=StatisticsManager.statsObject.highestWaveScore) {
 				
 				if(i+1<nextUnlocks.Count) nextWaveUnlock=nextUnlocks[i+1];
 				
-				currentWaveUnlock=tmp;
+				currentWaveUnlock=unlockWave;
 				
 				WAVEUNLOCKINDEX=i;
 				
@@ -68,17 +68,17 @@ public class WaveUnlocks : MonoBehaviour {
 	
 	public void CheckForNextUnlock() {
 
-		int tmp;
+		int unlockWave;
 
 		for(int i=0;i<nextUnlocks.Count;i++) {
 			
-			tmp=nextUnlocks[i];
+			unlockWave=nextUnlocks[i];
 
 			// currentWaveUnlock rises on each match, so every threshold fires once. Only indices
 			// below obstacleCount queue a wave.
-			if(tmp>currentWaveUnlock && Control.Instance.wavesBeaten>=tmp) {
+			if(unlockWave>currentWaveUnlock && Control.Instance.wavesBeaten>=unlockWave) {
 
-				currentWaveUnlock=tmp;
+				currentWaveUnlock=unlockWave;
 
 				if(i<Spawner.obstacleCount) {
 
