@@ -22,10 +22,10 @@ public class Traffic : MonoBehaviour
 	private int cnt;
 	private Rigidbody rb;
 	
-	public void Init(TrafficSpawner my)
+	public void Init(TrafficSpawner spawner)
 	{
 			
-		if(my == null)
+		if(spawner == null)
 		{
 			DoDespawn();
 		}
@@ -34,7 +34,7 @@ public class Traffic : MonoBehaviour
 		// -1 means no forced speed; any other value caps the car behind a slower one.
 		myForcedSpeed = -1;
 		trans = transform;
-		mySpawner = my;
+		mySpawner = spawner;
 		mySpeed = 5;
 		myForcedSpeedWaitCounter = -1;
 		myspawnIntoAnotherCarCounter = 0;

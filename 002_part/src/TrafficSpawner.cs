@@ -109,10 +109,10 @@ public class TrafficSpawner : MonoBehaviour
 		}
 	}
 	
-	void SpawnFunction(Transform spawnee)
+	void SpawnFunction(Transform prefab)
 	{
 				
-		this.spawnee = PoolManager.Pools["Assets"].Spawn(spawnee);
+		this.spawnee = PoolManager.Pools["Assets"].Spawn(prefab);
 		PoolConflictHelper.AddSpawn(this.spawnee);
 		
 		this.spawnee.GetComponent<Traffic>().Init(this);

@@ -363,13 +363,13 @@ public class Tutorial_Jumping : TutorialBaseClass
     }
 
     /// <summary>
-    /// Here mode is the active flag given to each object, not the tutorial State.
+    /// active is the flag given to each object of hideList.
     /// </summary>
-    void SetHidelist(bool mode)
+    void SetHidelist(bool active)
     {
         foreach (GameObject go in hideList)
         {
-            go.SetActive(mode);
+            go.SetActive(active);
         }
     }
 
