@@ -63,7 +63,7 @@ public class GameMode_wavesCupTeamSpeedUp : GameMode
 		Control.Instance.AddWaves(deathWaveSpeed);
 		ScoreDisplayManager.Instance.SetScoreDisplayMode(ScoreDisplayManager.ScoreModes.team);
 		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetTitle", TranslationManager.GetRandomUITranslation("generic_waves"));
-		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetDescription", (scoreTarget + " " + TranslationManager.GetRandomUITranslation("generic_needed")));
+		ScoreDisplayManager.Instance.gameObject.BroadcastMessage("SetDescription", scoreTarget + " " + TranslationManager.GetRandomUITranslation("generic_needed"));
 	}
 
 	public override void EndWaveCheck()

@@ -23,7 +23,7 @@ public class PachinkoResultMulti : MonoBehaviour
 
     private void CheckMulti()
     {
-        if (localMulti != (int)PachinkoCartMultiplier.multiplier)
+        if (localMulti != PachinkoCartMultiplier.multiplier)
         {
             localMulti = PachinkoCartMultiplier.multiplier;
             tm.text = localMulti.ToString();

@@ -362,9 +362,6 @@ public class Tutorial_Jumping : TutorialBaseClass
         }
     }
 
-    /// <summary>
-    /// active is the flag given to each object of hideList.
-    /// </summary>
     void SetHidelist(bool active)
     {
         foreach (GameObject go in hideList)
