@@ -10,7 +10,7 @@ public class CHICKENManager : MonoBehaviour
 		{
 			if (CHICKENManager._instance == null)
 			{
-				CHICKENManager._instance = (UnityEngine.Object.FindObjectOfType(typeof(CHICKENManager)) as CHICKENManager);
+				CHICKENManager._instance = FindObjectOfType(typeof(CHICKENManager)) as CHICKENManager;
 			}
 			return CHICKENManager._instance;
 		}
